@@ -1,0 +1,1332 @@
+using ADODB;
+using Microsoft.CSharp.RuntimeBinder;
+using Subiekt_excel_import.Properties;
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using GenericParsing;
+using InsERT;
+
+namespace Subiekt_excel_import
+{
+  public partial class Wizard : Form
+  {
+    /// <summary>
+    /// Imports every row of dTable into a single document. It resolves the item by the chosen key,
+    /// sets the position fields from the mapped columns, reports each row, then saves or shows the
+    /// document.
+    /// </summary>
+    private void importuj()
+    {
+      try
+      {
+        // Any checklist form left from a previous run is disposed before a new one is made. A
+        // failure while disposing is ignored.
+        if (this.checkFrom != null)
+        {
+          this.checkFrom.Dispose();
+          this.checkFrom = (CheckListForm) null;
+        }
+      }
+      catch (Exception ex)
+      {
+      }
+      this.checkFrom = new CheckListForm();
+      if (this.comboBoxRozpoznajTw.SelectedItem.Equals((object) "Symbol"))
+        this.kluczUpdatu = "Symbol";
+      else if (this.comboBoxRozpoznajTw.SelectedItem.Equals((object) "Symbol Dostawcy"))
+        this.kluczUpdatu = "Symbol Dostawcy";
+      else if (this.comboBoxRozpoznajTw.SelectedItem.Equals((object) "Nazwa"))
+        this.kluczUpdatu = "Nazwa";
+      else if (this.comboBoxRozpoznajTw.SelectedItem.Equals((object) "Kod Kreskowy"))
+        this.kluczUpdatu = "Kod Kreskowy";
+      else if (this.comboBoxRozpoznajTw.SelectedItem.Equals((object) "PLU"))
+        this.kluczUpdatu = "PLU";
+      else if (this.comboBoxRozpoznajTw.SelectedItem.Equals((object) "PW1"))
+        this.kluczUpdatu = "PW1";
+      else if (this.comboBoxRozpoznajTw.SelectedItem.Equals((object) "PW2"))
+        this.kluczUpdatu = "PW2";
+      else if (this.comboBoxRozpoznajTw.SelectedItem.Equals((object) "PW3"))
+        this.kluczUpdatu = "PW3";
+      else if (this.comboBoxRozpoznajTw.SelectedItem.Equals((object) "PW4"))
+        this.kluczUpdatu = "PW4";
+      else if (this.comboBoxRozpoznajTw.SelectedItem.Equals((object) "PW5"))
+        this.kluczUpdatu = "PW5";
+      else if (this.comboBoxRozpoznajTw.SelectedItem.Equals((object) "PW6"))
+        this.kluczUpdatu = "PW6";
+      else if (this.comboBoxRozpoznajTw.SelectedItem.Equals((object) "PW7"))
+        this.kluczUpdatu = "PW7";
+      else if (this.comboBoxRozpoznajTw.SelectedItem.Equals((object) "PW8"))
+        this.kluczUpdatu = "PW8";
+      else if (this.comboBoxRozpoznajTw.SelectedItem.Equals((object) "PW dowolne"))
+        this.kluczUpdatu = "PW dowolne";
+      // The interface stays locked for the whole import.
+      this.zablokujInterfejs();
+      if (this.comboBoxMagazyn.SelectedValue != null)
+        this.sub.MagazynId = (object) (int) this.comboBoxMagazyn.SelectedValue;
+      SuDokument sbDoc = (SuDokument) null;
+      IWcDokument iwDoc = (IWcDokument) null;
+      InwentaryzacjaManager inventorizationManager = this.sub.InwentaryzacjaManager;
+      // A prepared document is reused as it is. A new one is created otherwise, either a
+      // stocktaking document or a trade/warehouse document of the chosen type.
+      if (this.przygotowanyDokument == null)
+      {
+        if (this.comboBoxTypDokumentu.Text == "(IW) Inwentaryzacja")
+        {
+          // Stocktaking documents get their own manager and no trade settings, so sbDoc stays null
+          // and the rows go to the IW branch below.
+          iwDoc = inventorizationManager.Dodaj(this.dateTimePickerDataWystawienia.Value.ToShortDateString());
+          iwDoc.DataWystawienia = (object) this.dateTimePickerDataWystawienia.Value;
+        }
+        else
+          this.UtworzDokument(ref sbDoc);
+      }
+      else
+        sbDoc = this.przygotowanyDokument;
+      if (sbDoc != null)
+      {
+        // Automatic recalculation is off while positions are added, so each price assignment is
+        // not recalculated at once. It is recalculated once and switched back on after the loop.
+        sbDoc.AutoPrzeliczanie = false;
+        sbDoc.PominAsortymentPowiazany = !this.checkBoxDodawajPowiazane.Checked;
+        if (this.comboBoxCenyLiczoneOd.SelectedIndex == 1)
+          sbDoc.LiczonyOdCenNetto = (object) true;
+        else if (this.comboBoxCenyLiczoneOd.SelectedIndex == 2)
+          sbDoc.LiczonyOdCenBrutto = (object) true;
+        // A green contractor box means the entered contractor was found. Only then are the buyer
+        // and recipient set, and the loaded contractor object is closed right after.
+        if (this.khTextBox.ForeColor == Color.Green)
+        {
+          Kontrahent kontrahent = this.sub.KontrahenciManager.Wczytaj((object) this.khTextBox.Text);
+          sbDoc.KontrahentId = kontrahent.Identyfikator;
+          sbDoc.OdbiorcaId = sbDoc.KontrahentId;
+          kontrahent.Zamknij();
+        }
+        sbDoc.DataWystawienia = (object) this.dateTimePickerDataWystawienia.Value;
+        sbDoc.DataOtrzymania = (object) this.dateTimePickerDataWystawienia.Value;
+        // Some document types reject this date, so a failure here is ignored and the document
+        // keeps its own value. The same applies to the two setters below.
+        try
+        {
+          sbDoc.DataMagazynowa = (object) this.dateTimePickerDataMagazynowa.Value;
+        }
+        catch
+        {
+        }
+        try
+        {
+          sbDoc.DataSprzedazy = (object) this.dateTimePickerDataMagazynowa.Value;
+        }
+        catch
+        {
+        }
+        try
+        {
+          sbDoc.DataZakonczeniaDostawy = (object) this.dateTimePickerDataMagazynowa.Value;
+        }
+        catch
+        {
+        }
+        if (this.nrDokTextBox.Text != "")
+          sbDoc.NumerOryginalny = this.nrDokTextBox.Text;
+        // "Wycofaj" sets the document status to false, which is the only effect of this choice in
+        // the shown code.
+        if (this.comboBoxSkutekMag.Text == "Wycofaj")
+          sbDoc.StatusDokumentu = (object) false;
+        if (this.comboBoxRodzajTransakcji.Enabled)
+          sbDoc.TransakcjaRodzajOperacjiVat = (object) (int) this.comboBoxRodzajTransakcji.SelectedValue;
+        if (this.comboBoxWaluta.SelectedValue != null)
+        {
+          // The currency symbol is trimmed and upper-cased before use. The exchange rate is
+          // fetched only for non-PLN currencies, and a failed fetch shows a message while the
+          // import goes on.
+          string symbol = this.comboBoxWaluta.SelectedValue.ToString()?.Trim()?.ToUpper();
+          sbDoc.WalutaSymbol = symbol;
+          try
+          {
+            if (symbol != "PLN")
+              sbDoc.PobierzKursWalutyWgParametrow();
+          }
+          catch (Exception ex)
+          {
+            int num = (int) MessageBox.Show("Błąd podczas pobierania kursu waluty:\n\n" + ex.Message, "Błąd ustawiania kursu", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+          }
+        }
+      }
+      Towar towar = (Towar) null;
+      for (int iterator = 0; iterator < this.dTable.Rows.Count; ++iterator)
+      {
+        // The demo build imports only the first five rows.
+        if (this.demo && iterator >= 5)
+          break;
+        WiadomoscDoBG message = new WiadomoscDoBG();
+        message.typ = true;
+        towar = (Towar) null;
+        // -1 means the column was not mapped or not given, so the value is not applied later.
+        // Every later check uses "> -1", which lets a 0 price or value from the sheet still be
+        // written to the position.
+        double E1 = -1.0;
+        double E2 = -1.0;
+        double val2 = double.Parse(this.numericUpDownIlosc.Value.ToString());
+        double E3 = 0.0;
+        string E4 = "";
+        string E5 = "";
+        string E6 = "";
+        string E7 = "";
+        double E8 = -1.0;
+        double E9 = -1.0;
+        double E10 = -1.0;
+        double E11 = -1.0;
+        // This default rate is used when no Vat column is mapped or the cell is empty.
+        StawkaVAT stawkaVat = this.ZnajdzStawke("23");
+        bool flag1 = false;
+        try
+        {
+          // Prices and numbers are normalised to the current culture's decimal separator before
+          // parsing. With a comma culture, "1 234.50 zł" becomes "1234,50", which parses to
+          // 1234.5.
+          string currencyDecimalSeparator = Thread.CurrentThread.CurrentCulture.NumberFormat.CurrencyDecimalSeparator;
+          
+          int index1;
+          switch (this.kluczUpdatu)
+          {
+            case "Symbol":
+              // Row index1 of dataGridView1 describes column index1 of dTable, and Cells[1] holds
+              // the field name the user mapped to it. The grid must have at least as many rows as
+              // the table has columns.
+              for (index1 = 0; index1 < this.dTable.Columns.Count; ++index1)
+              {
+                if (this.dataGridView1.Rows[index1].Cells[1].Value.ToString().Equals((object) "Symbol"))
+                {
+                  string symbol = this.dTable.Rows[iterator].ItemArray[index1].ToString();
+                  if (symbol != "")
+                  {
+                    // Symbol lookups use at most 20 characters and name lookups at most 50, the
+                    // same limits used when a new card is filled in.
+                    symbol = symbol.Length > 20 ? symbol.Substring(0, 20) : symbol;
+                    message.nazwaTw = symbol;
+                    if (this.towaryManager.Istnieje(symbol))
+                      towar = this.towaryManager.Wczytaj(symbol);
+                    break;
+                  }
+                  if (this.comboBoxGdyBrakTw.Text != "Dodaj ręcznie")
+                    throw new SystemException("Puste pole symbol; ");
+                  break;
+                }
+              }
+              break;
+            case "Kod Kreskowy":
+              for (index1 = 0; index1 < this.dTable.Columns.Count; ++index1)
+              {
+                if (this.dataGridView1.Rows[index1].Cells[1].Value.ToString().Equals((object) "Kod Kreskowy"))
+                {
+                  string symbol = this.dTable.Rows[iterator].ItemArray[index1].ToString();
+                  if (symbol != "")
+                  {
+                    message.nazwaTw = symbol;
+                    if (this.towaryManager.Istnieje(symbol))
+                      towar = this.towaryManager.Wczytaj(symbol);
+                    break;
+                  }
+                  if (this.comboBoxGdyBrakTw.Text != "Dodaj ręcznie")
+                    throw new SystemException("Puste pole Kod Kreskowy; ");
+                  break;
+                }
+              }
+              break;
+            case "Symbol Dostawcy":
+              for (index1 = 0; index1 < this.dTable.Columns.Count; ++index1)
+              {
+                if (this.dataGridView1.Rows[index1].Cells[1].Value.ToString().Equals((object) "Symbol Dostawcy"))
+                {
+                  string symbol = this.dTable.Rows[iterator].ItemArray[index1].ToString();
+                  if (string.IsNullOrEmpty(symbol))
+                    throw new Exception("Błąd wyszukiwania - Puste pole Symbol Dostawcy");
+                  symbol = symbol.Length > 20 ? symbol.Substring(0, 20) : symbol;
+                  message.nazwaTw = symbol;
+                  Recordset recordset1 = new Recordset();
+                  // Single quotes are doubled so that a value containing an apostrophe still forms
+                  // a valid SQL literal. Blocked items are excluded from the lookup.
+                  string csql1 = "SELECT tw_Id FROM tw__Towar WHERE tw_DostSymbol = '" + symbol.Replace("'", "''") + "' AND tw_Zablokowany=0";
+                  recordset1.CursorLocation = CursorLocationEnum.adUseClient;
+                  recordset1.Open((object) csql1, (object) this.subConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
+                  int num = 0;
+                  // When the query returns several rows, the last one read is kept, but more than
+                  // one match throws below so the row is skipped. No match leaves towar null, and
+                  // the missing-item policy decides what happens next.
+                  while (!recordset1.EOF)
+                  {
+                    Towar towar1 = this.towaryManager.Wczytaj(recordset1.Fields["tw_Id"].Value);
+                    towar = towar1;
+                    ++num;
+                    recordset1.MoveNext();
+                  }
+                  recordset1.Close();
+                  if (num > 1)
+                    throw new SystemException("Istnieje kilka towarów (" + num.ToString() + ") o takim samym symbolu dostawcy (" + symbol + ")");
+                  break;
+                }
+              }
+              break;
+            case "Nazwa":
+              for (index1 = 0; index1 < this.dTable.Columns.Count; ++index1)
+              {
+                if (this.dataGridView1.Rows[index1].Cells[1].Value.ToString().Equals((object) "Nazwa"))
+                {
+                  string csql2 = this.dTable.Rows[iterator].ItemArray[index1].ToString();
+                  if (string.IsNullOrEmpty(csql2))
+                    throw new Exception("Błąd wyszukiwania - Puste pole Nazwa");
+                  string str = csql2.Length > 50 ? csql2.Substring(0, 50) : csql2;
+                  message.nazwaTw = str;
+                  Recordset recordset2 = new Recordset();
+                  string csql2_1 = "SELECT tw_Id FROM tw__Towar WHERE tw_Nazwa = '" + str.Replace("'", "''") + "' AND tw_Zablokowany=0";
+                  recordset2.CursorLocation = CursorLocationEnum.adUseClient;
+                  recordset2.Open((object) csql2_1, (object) this.subConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
+                  int num = 0;
+                  while (!recordset2.EOF)
+                  {
+                    Towar towar1 = this.towaryManager.Wczytaj(recordset2.Fields["tw_Id"].Value);
+                    towar = towar1;
+                    ++num;
+                    recordset2.MoveNext();
+                  }
+                  recordset2.Close();
+                  if (num > 1)
+                    throw new SystemException("Istnieje kilka towarów (" + num.ToString() + ") o nazwie: " + str);
+                  break;
+                }
+              }
+              break;
+            case "PLU":
+              for (index1 = 0; index1 < this.dTable.Columns.Count; ++index1)
+              {
+                if (this.dataGridView1.Rows[index1].Cells[1].Value.ToString().Equals((object) "PLU"))
+                {
+                  string str = this.dTable.Rows[iterator].ItemArray[index1].ToString();
+                  if (string.IsNullOrEmpty(str))
+                    throw new Exception("Błąd wyszukiwania - Puste pole PLU");
+                  message.nazwaTw = str;
+                  int pluSzukane;
+                  // PLU is compared as a number, so the cell must parse as an integer, and leading
+                  // zeros make no difference.
+                  if (!int.TryParse(str, out pluSzukane))
+                    throw new Exception("Błąd wyszukiwania - Błędne pole PLU");
+                  Recordset recordset = new Recordset();
+                  string csql2 = "SELECT tw_Id FROM tw__Towar WHERE tw_PLU=" + pluSzukane.ToString() + " AND tw_Zablokowany=0";
+                  recordset.CursorLocation = CursorLocationEnum.adUseClient;
+                  recordset.Open((object) csql2, (object) this.subConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
+                  int num = 0;
+                  while (!recordset.EOF)
+                  {
+                    Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar = towar1;
+                    ++num;
+                    recordset.MoveNext();
+                  }
+                  recordset.Close();
+                  if (num > 1)
+                    throw new SystemException("Istnieje kilka towarów (" + num.ToString() + ") z nr PLU: " + str);
+                  break;
+                }
+              }
+              break;
+            case "PW1":
+              for (index1 = 0; index1 < this.dTable.Columns.Count; ++index1)
+              {
+                if (this.dataGridView1.Rows[index1].Cells[1].Value.ToString().Equals((object) "PW1"))
+                {
+                  string str = this.dTable.Rows[iterator].ItemArray[index1].ToString();
+                  if (string.IsNullOrEmpty(str))
+                    throw new Exception("Błąd wyszukiwania - Puste pole PW1");
+                  message.nazwaTw = str;
+                  Recordset recordset = new Recordset();
+                  string csql2 = "SELECT tw_Id FROM tw__Towar WHERE tw_Pole1='" + str.Replace("'", "''") + "' AND tw_Zablokowany=0";
+                  recordset.CursorLocation = CursorLocationEnum.adUseClient;
+                  recordset.Open((object) csql2, (object) this.subConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
+                  int num = 0;
+                  while (!recordset.EOF)
+                  {
+                    Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar = towar1;
+                    ++num;
+                    recordset.MoveNext();
+                  }
+                  recordset.Close();
+                  if (num > 1)
+                    throw new SystemException("Istnieje " + num.ToString() + " towarów o takiej wartości PW1: " + str);
+                  break;
+                }
+              }
+              break;
+            case "PW2":
+              for (index1 = 0; index1 < this.dTable.Columns.Count; ++index1)
+              {
+                if (this.dataGridView1.Rows[index1].Cells[1].Value.ToString().Equals((object) "PW2"))
+                {
+                  string str = this.dTable.Rows[iterator].ItemArray[index1].ToString();
+                  if (string.IsNullOrEmpty(str))
+                    throw new Exception("Błąd wyszukiwania - Puste pole PW2");
+                  message.nazwaTw = str;
+                  Recordset recordset = new Recordset();
+                  string csql2 = "SELECT tw_Id FROM tw__Towar WHERE tw_Pole2='" + str.Replace("'", "''") + "' AND tw_Zablokowany=0";
+                  recordset.CursorLocation = CursorLocationEnum.adUseClient;
+                  recordset.Open((object) csql2, (object) this.subConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
+                  int num = 0;
+                  while (!recordset.EOF)
+                  {
+                    Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar = towar1;
+                    ++num;
+                    recordset.MoveNext();
+                  }
+                  recordset.Close();
+                  if (num > 1)
+                    throw new SystemException("Istnieje " + num.ToString() + " towarów o takiej wartości PW2: " + str);
+                  break;
+                }
+              }
+              break;
+            case "PW3":
+              for (index1 = 0; index1 < this.dTable.Columns.Count; ++index1)
+              {
+                if (this.dataGridView1.Rows[index1].Cells[1].Value.ToString().Equals((object) "PW3"))
+                {
+                  string str = this.dTable.Rows[iterator].ItemArray[index1].ToString();
+                  if (string.IsNullOrEmpty(str))
+                    throw new Exception("Błąd wyszukiwania - Puste pole PW3");
+                  message.nazwaTw = str;
+                  Recordset recordset = new Recordset();
+                  string csql2 = "SELECT tw_Id FROM tw__Towar WHERE tw_Pole3='" + str.Replace("'", "''") + "' AND tw_Zablokowany=0";
+                  recordset.CursorLocation = CursorLocationEnum.adUseClient;
+                  recordset.Open((object) csql2, (object) this.subConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
+                  int num = 0;
+                  while (!recordset.EOF)
+                  {
+                    Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar = towar1;
+                    ++num;
+                    recordset.MoveNext();
+                  }
+                  recordset.Close();
+                  if (num > 1)
+                    throw new SystemException("Istnieje " + num.ToString() + " towarów o takiej wartości PW3: " + str);
+                  break;
+                }
+              }
+              break;
+            case "PW4":
+              for (index1 = 0; index1 < this.dTable.Columns.Count; ++index1)
+              {
+                if (this.dataGridView1.Rows[index1].Cells[1].Value.ToString().Equals((object) "PW4"))
+                {
+                  string str = this.dTable.Rows[iterator].ItemArray[index1].ToString();
+                  if (string.IsNullOrEmpty(str))
+                    throw new Exception("Błąd wyszukiwania - Puste pole PW4");
+                  message.nazwaTw = str;
+                  Recordset recordset = new Recordset();
+                  string csql2 = "SELECT tw_Id FROM tw__Towar WHERE tw_Pole4='" + str.Replace("'", "''") + "' AND tw_Zablokowany=0";
+                  recordset.CursorLocation = CursorLocationEnum.adUseClient;
+                  recordset.Open((object) csql2, (object) this.subConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
+                  int num = 0;
+                  while (!recordset.EOF)
+                  {
+                    Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar = towar1;
+                    ++num;
+                    recordset.MoveNext();
+                  }
+                  recordset.Close();
+                  if (num > 1)
+                    throw new SystemException("Istnieje " + num.ToString() + " towarów o takiej wartości PW4: " + str);
+                  break;
+                }
+              }
+              break;
+            case "PW5":
+              for (index1 = 0; index1 < this.dTable.Columns.Count; ++index1)
+              {
+                if (this.dataGridView1.Rows[index1].Cells[1].Value.ToString().Equals((object) "PW5"))
+                {
+                  string str = this.dTable.Rows[iterator].ItemArray[index1].ToString();
+                  if (string.IsNullOrEmpty(str))
+                    throw new Exception("Błąd wyszukiwania - Puste pole PW5");
+                  message.nazwaTw = str;
+                  Recordset recordset = new Recordset();
+                  string csql2 = "SELECT tw_Id FROM tw__Towar WHERE tw_Pole5='" + str.Replace("'", "''") + "' AND tw_Zablokowany=0";
+                  recordset.CursorLocation = CursorLocationEnum.adUseClient;
+                  recordset.Open((object) csql2, (object) this.subConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
+                  int num = 0;
+                  while (!recordset.EOF)
+                  {
+                    Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar = towar1;
+                    ++num;
+                    recordset.MoveNext();
+                  }
+                  recordset.Close();
+                  if (num > 1)
+                    throw new SystemException("Istnieje " + num.ToString() + " towarów o takiej wartości PW5: " + str);
+                  break;
+                }
+              }
+              break;
+            case "PW6":
+              for (index1 = 0; index1 < this.dTable.Columns.Count; ++index1)
+              {
+                if (this.dataGridView1.Rows[index1].Cells[1].Value.ToString().Equals((object) "PW6"))
+                {
+                  string str = this.dTable.Rows[iterator].ItemArray[index1].ToString();
+                  if (string.IsNullOrEmpty(str))
+                    throw new Exception("Błąd wyszukiwania - Puste pole PW6");
+                  message.nazwaTw = str;
+                  Recordset recordset = new Recordset();
+                  string csql2 = "SELECT tw_Id FROM tw__Towar WHERE tw_Pole6='" + str.Replace("'", "''") + "' AND tw_Zablokowany=0";
+                  recordset.CursorLocation = CursorLocationEnum.adUseClient;
+                  recordset.Open((object) csql2, (object) this.subConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
+                  int num = 0;
+                  while (!recordset.EOF)
+                  {
+                    Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar = towar1;
+                    ++num;
+                    recordset.MoveNext();
+                  }
+                  recordset.Close();
+                  if (num > 1)
+                    throw new SystemException("Istnieje " + num.ToString() + " towarów o takiej wartości PW6: " + str);
+                  break;
+                }
+              }
+              break;
+            case "PW7":
+              for (index1 = 0; index1 < this.dTable.Columns.Count; ++index1)
+              {
+                if (this.dataGridView1.Rows[index1].Cells[1].Value.ToString().Equals((object) "PW7"))
+                {
+                  string str = this.dTable.Rows[iterator].ItemArray[index1].ToString();
+                  if (string.IsNullOrEmpty(str))
+                    throw new Exception("Błąd wyszukiwania - Puste pole PW7");
+                  message.nazwaTw = str;
+                  Recordset recordset = new Recordset();
+                  string csql2 = "SELECT tw_Id FROM tw__Towar WHERE tw_Pole7='" + str.Replace("'", "''") + "' AND tw_Zablokowany=0";
+                  recordset.CursorLocation = CursorLocationEnum.adUseClient;
+                  recordset.Open((object) csql2, (object) this.subConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
+                  int num = 0;
+                  while (!recordset.EOF)
+                  {
+                    Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar = towar1;
+                    ++num;
+                    recordset.MoveNext();
+                  }
+                  recordset.Close();
+                  if (num > 1)
+                    throw new SystemException("Istnieje " + num.ToString() + " towarów o takiej wartości PW7: " + str);
+                  break;
+                }
+              }
+              break;
+            case "PW8":
+              for (index1 = 0; index1 < this.dTable.Columns.Count; ++index1)
+              {
+                if (this.dataGridView1.Rows[index1].Cells[1].Value.ToString().Equals((object) "PW8"))
+                {
+                  string str = this.dTable.Rows[iterator].ItemArray[index1].ToString();
+                  if (string.IsNullOrEmpty(str))
+                    throw new Exception("Błąd wyszukiwania - Puste pole PW8");
+                  message.nazwaTw = str;
+                  Recordset recordset = new Recordset();
+                  string csql2 = "SELECT tw_Id FROM tw__Towar WHERE tw_Pole8='" + str.Replace("'", "''") + "' AND tw_Zablokowany=0";
+                  recordset.CursorLocation = CursorLocationEnum.adUseClient;
+                  recordset.Open((object) csql2, (object) this.subConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
+                  int num = 0;
+                  while (!recordset.EOF)
+                  {
+                    Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar = towar1;
+                    ++num;
+                    recordset.MoveNext();
+                  }
+                  recordset.Close();
+                  if (num > 1)
+                    throw new SystemException("Istnieje " + num.ToString() + " towarów o takiej wartości PW8: " + str);
+                  break;
+                }
+              }
+              break;
+            case "PW dowolne":
+              for (index1 = 0; index1 < this.dTable.Columns.Count; ++index1)
+              {
+                if (this.dataGridView1.Rows[index1].Cells[1].Value.ToString().Equals((object) "PW dowolne"))
+                {
+                  string str = this.dTable.Rows[iterator].ItemArray[index1].ToString();
+                  if (string.IsNullOrEmpty(str))
+                    throw new Exception("Błąd wyszukiwania - Puste pole PW dowolne");
+                  message.nazwaTw = str;
+                  Recordset recordset = new Recordset();
+                  // The value is matched against all eight custom fields at once, so a hit in any
+                  // of them counts and several hits in different items throw.
+                  string csql2 = "SELECT tw_Id FROM tw__Towar WHERE tw_Zablokowany=0 AND (tw_Pole1='" + str.Replace("'", "''") + "' OR tw_Pole2='" + str.Replace("'", "''") + "' OR tw_Pole3='" + str.Replace("'", "''") + "' OR tw_Pole4='" + str.Replace("'", "''") + "' OR tw_Pole5='" + str.Replace("'", "''") + "' OR  tw_Pole6='" + str.Replace("'", "''") + "' OR  tw_Pole7='" + str.Replace("'", "''") + "' OR  tw_Pole8='" + str.Replace("'", "''") + "')";
+                  recordset.CursorLocation = CursorLocationEnum.adUseClient;
+                  recordset.Open((object) csql2, (object) this.subConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
+                  int num = 0;
+                  while (!recordset.EOF)
+                  {
+                    Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar = towar1;
+                    ++num;
+                    recordset.MoveNext();
+                  }
+                  recordset.Close();
+                  if (num > 1)
+                    throw new SystemException("Istnieje " + num.ToString() + " towarów o takiej wartości Pola Własnego zwykłego: " + str);
+                  break;
+                }
+              }
+              break;
+            default:
+              // An unrecognised key fails every row with the same message.
+              message.wiadomosc += "Nie znaleziono klucza według, którego ma być wyszukiwany towar; ";
+              throw new Exception(message.wiadomosc.ToString());
+          }
+          try
+          {
+            for (int index2 = 0; index2 < this.dTable.Columns.Count; ++index2)
+            {
+              if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Cena netto"))
+              {
+                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+                string s1 = str.Trim();
+                string oldValue1 = s1.Replace("PLN", "");
+                string s2 = oldValue1.ToLower().Replace("zl", "");
+                string oldValue2 = s2.ToLower().Replace("zł", "");
+                string s3 = oldValue2.Replace(" ", "");
+                string oldValue3 = s3.Replace(".", currencyDecimalSeparator);
+                string s4 = oldValue3.Replace(",", currencyDecimalSeparator);
+                string s5 = s4.Trim();
+                if (double.TryParse(s5, out E1))
+                  E1 = double.Parse(s5);
+                else
+                  message.wiadomosc += "Błąd pole cena netto; ";
+              }
+              else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Cena brutto"))
+              {
+                string str1 = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+                string navn1 = str1.Trim();
+                string oldValue4 = navn1.Replace("PLN", "");
+                string navn2 = oldValue4.ToLower().Replace("zl", "");
+                string oldValue5 = navn2.ToLower().Replace("zł", "");
+                string navn3 = oldValue5.Replace(" ", "");
+                string oldValue6 = navn3.Replace(".", currencyDecimalSeparator);
+                string navn4 = oldValue6.Replace(",", currencyDecimalSeparator);
+                string str2 = navn4.Trim();
+                if (double.TryParse(str2, out E2))
+                  E2 = double.Parse(str2);
+                else
+                  message.wiadomosc += "Błąd pole cena brutto; ";
+              }
+              else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Ilość"))
+              {
+                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+                string s1 = str.Trim();
+                string oldValue1 = s1.Replace(" ", "");
+                string s2 = oldValue1.Replace(".", currencyDecimalSeparator);
+                string s3 = s2.Replace(",", currencyDecimalSeparator);
+                string s4 = s3.Trim();
+                // An empty quantity cell falls back to the numeric field, truncated to a whole
+                // number. For example, 2.5 in the field gives 2 here, while rows without a
+                // quantity column use the untruncated value set earlier.
+                if (this.dTable.Rows[iterator].ItemArray[index2].ToString() == "")
+                {
+                  val2 = (double) (int) this.numericUpDownIlosc.Value;
+                }
+                else
+                {
+                  if (double.TryParse(s4, out val2))
+                    val2 = double.Parse(s4);
+                  else
+                    message.wiadomosc += "Błąd pole Ilość; ";
+                }
+              }
+              else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Rabat"))
+              {
+                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+                string s1 = str.Trim();
+                string oldValue1 = s1.Replace(" ", "");
+                string s2 = oldValue1.Replace(".", currencyDecimalSeparator);
+                string s3 = s2.Replace(",", currencyDecimalSeparator);
+                string oldValue2 = s3.Replace("%", "");
+                string s4 = oldValue2.Trim();
+                if (double.TryParse(s4, out E3))
+                {
+                  E3 = double.Parse(s4);
+                  // Discounts below 1 are read as fractions and turned into percent, so 0.15
+                  // becomes 15 and 0.5 becomes 50. A value of exactly 1 stays 1 %, and negative
+                  // values are also multiplied by 100.
+                  if (E3 < 1.0)
+                    E3 *= 100.0;
+                }
+                else
+                  message.wiadomosc += "Błąd pole Rabat; ";
+              }
+              else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "JednostkaMiary"))
+                E4 = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+              else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Opis pozycji"))
+              {
+                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+                string s = str.Trim();
+                E5 = s.Length > 255 ? s.Substring(0, 255) : s;
+              }
+              else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Kod Dostawy"))
+                E6 = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+              else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Termin ważności"))
+                E7 = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+              else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Wartość netto przed rabatem"))
+              {
+                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+                string s1 = str.Trim();
+                string oldValue1 = s1.Replace("PLN", "");
+                string s2 = oldValue1.ToLower().Replace("zl", "");
+                string oldValue2 = s2.ToLower().Replace("zł", "");
+                string s3 = oldValue2.Replace(" ", "");
+                string oldValue3 = s3.Replace(".", currencyDecimalSeparator);
+                string s4 = oldValue3.Replace(",", currencyDecimalSeparator);
+                string s5 = s4.Trim();
+                if (double.TryParse(s5, out E8))
+                  E8 = double.Parse(s5);
+                else
+                  message.wiadomosc += "Błąd pola Wartość netto przed rabatem; ";
+              }
+              else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Wartość netto po rabacie"))
+              {
+                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+                string s1 = str.Trim();
+                string oldValue1 = s1.Replace("PLN", "");
+                string s2 = oldValue1.ToLower().Replace("zl", "");
+                string oldValue2 = s2.ToLower().Replace("zł", "");
+                string s3 = oldValue2.Replace(" ", "");
+                string oldValue3 = s3.Replace(".", currencyDecimalSeparator);
+                string s4 = oldValue3.Replace(",", currencyDecimalSeparator);
+                string s5 = s4.Trim();
+                if (double.TryParse(s5, out E9))
+                  E9 = double.Parse(s5);
+                else
+                  message.wiadomosc += "Błąd pola Wartość netto po rabacie; ";
+              }
+              else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Wartość brutto przed rabatem"))
+              {
+                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+                string navn1 = str.Trim();
+                string oldValue1 = navn1.Replace("PLN", "");
+                string navn2 = oldValue1.ToLower().Replace("zl", "");
+                string oldValue2 = navn2.ToLower().Replace("zł", "");
+                string navn3 = oldValue2.Replace(" ", "");
+                string oldValue3 = navn3.Replace(".", currencyDecimalSeparator);
+                string navn4 = oldValue3.Replace(",", currencyDecimalSeparator);
+                string s = navn4.Trim();
+                if (double.TryParse(s, out E10))
+                  E10 = double.Parse(s);
+                else
+                  message.wiadomosc += "Błąd pola Wartość brutto przed rabatem; ";
+              }
+              else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Wartość brutto po rabacie"))
+              {
+                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+                string navn1 = str.Trim();
+                string oldValue1 = navn1.Replace("PLN", "");
+                string navn2 = oldValue1.ToLower().Replace("zl", "");
+                string oldValue2 = navn2.ToLower().Replace("zł", "");
+                string navn3 = oldValue2.Replace(" ", "");
+                string oldValue3 = navn3.Replace(".", currencyDecimalSeparator);
+                string navn4 = oldValue3.Replace(",", currencyDecimalSeparator);
+                string s = navn4.Trim();
+                if (double.TryParse(s, out E11))
+                  E11 = double.Parse(s);
+                else
+                  message.wiadomosc += "Błąd pola Wartość brutto po rabacie; ";
+              }
+            }
+          }
+          catch (Exception ex)
+          {
+            // Errors are rethrown with only their message, which the outer handler turns into the
+            // row report.
+            throw new Exception(ex.Message);
+          }
+          bool uslugaJednorazowa = false;
+          int index3 = 0;
+          string symbol1 = "";
+          string symbolDostawcy = "";
+          string Navn1 = "";
+          string jednostkaMiary = (string) null;
+          string ean = "";
+          int plu = -1;
+          string gtu = (string) null;
+          try
+          {
+            for (; index3 < this.dTable.Columns.Count; ++index3)
+            {
+              if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "Symbol"))
+              {
+                symbol1 = this.dTable.Rows[iterator].ItemArray[index3].ToString();
+                if (symbol1 == "" && this.comboBoxGdyBrakTw.Text != "Dodaj ręcznie")
+                  throw new SystemException("Puste pole symbol; ");
+              }
+              else if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "Symbol Dostawcy"))
+              {
+                string navn1 = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
+                symbolDostawcy = navn1;
+              }
+              else if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "Nazwa"))
+              {
+                string navn1 = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
+                Navn1 = navn1;
+                if (Navn1 == "" && this.comboBoxGdyBrakTw.Text != "Dodaj ręcznie")
+                  throw new SystemException("Puste pole nazwa; ");
+              }
+              else if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "Vat"))
+              {
+                flag1 = true;
+                string key = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
+                if (string.IsNullOrWhiteSpace(key))
+                {
+                  key = "23";
+                  message.wiadomosc += "Puste pole Vat - zostanie przypisana domyślna stawka; ";
+                }
+                stawkaVat = this.ZnajdzStawke(key);
+                if (stawkaVat == null)
+                {
+                  stawkaVat = new StawkaVAT();
+                  // An unknown rate yields an empty rate object. Its ID is then not positive, so
+                  // it is not set on the position.
+                  message.wiadomosc = message.wiadomosc + "Nie znaleziono stawki VAT \"" + key + "\"";
+                }
+              }
+              else if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "JednostkaMiary"))
+              {
+                string navn1 = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
+                jednostkaMiary = navn1;
+                if (string.IsNullOrWhiteSpace(jednostkaMiary))
+                {
+                  message.wiadomosc += "Puste pole JednostkaMiary - przypisana zostanie domyślna; ";
+                  jednostkaMiary = "szt.";
+                }
+              }
+              else if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "Kod Kreskowy"))
+              {
+                string navn1 = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
+                ean = navn1;
+                if (string.IsNullOrWhiteSpace(ean))
+                  message.wiadomosc += "Puste pole Kod Kreskowy; ";
+              }
+              else if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "PLU") && !int.TryParse(this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim(), out plu))
+                message.wiadomosc += "Błędne pole PLU; ";
+              // GTU is checked outside the else-if chain, but a column matches only one name, so
+              // the result is the same.
+              if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "GTU"))
+              {
+                gtu = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
+                if (string.IsNullOrWhiteSpace(gtu))
+                  message.wiadomosc += "Puste pole GTU; ";
+              }
+            }
+            // The missing-item policy from comboBoxGdyBrakTw decides whether the item is added
+            // automatically, opened for manual entry, added as a one-off service, or the row is
+            // skipped with an error.
+            if (towar == null)
+            {
+              if (this.comboBoxGdyBrakTw.Text == "Dodaj automatycznie")
+              {
+                try
+                {
+                  towar = this.dodajTowar(symbol1, Navn1, symbolDostawcy, stawkaVat, E1, jednostkaMiary, ean, true, plu, gtu);
+                }
+                catch (Exception ex)
+                {
+                  throw new Exception("Błąd podczas dodawania towaru: " + ex.Message);
+                }
+              }
+              else if (this.comboBoxGdyBrakTw.Text == "Dodaj ręcznie")
+              {
+                // The manual-entry window opens only if at least one identifying field has text.
+                // Each field is set in its own try block so that one rejected value does not stop
+                // the others from being prefilled.
+                if (!string.IsNullOrWhiteSpace(symbol1) || !string.IsNullOrWhiteSpace(Navn1) || !string.IsNullOrWhiteSpace(ean) || !string.IsNullOrWhiteSpace(symbolDostawcy))
+                {
+                  try
+                  {
+                    towar = this.towaryManager.DodajTowar();
+                    try
+                    {
+                      towar.Symbol = symbol1.Length <= 20 ? symbol1 : symbol1.Substring(0, 20);
+                    }
+                    catch (Exception ex)
+                    {
+                    }
+                    try
+                    {
+                      towar.SymbolUDostawcy = symbolDostawcy;
+                    }
+                    catch (Exception ex)
+                    {
+                    }
+                    try
+                    {
+                      towar.Nazwa = Navn1.Length <= 50 ? Navn1 : Navn1.Substring(0, 50);
+                    }
+                    catch (Exception ex)
+                    {
+                    }
+                    try
+                    {
+                      towar.SprzedazVatId = (object) stawkaVat.ID;
+                    }
+                    catch (Exception ex)
+                    {
+                    }
+                    try
+                    {
+                      towar.CenaKartotekowa = (object) E1;
+                    }
+                    catch (Exception ex)
+                    {
+                    }
+                    try
+                    {
+                      towar.SprzedazJm = jednostkaMiary;
+                    }
+                    catch (Exception ex)
+                    {
+                    }
+                    try
+                    {
+                      if (!string.IsNullOrWhiteSpace(ean))
+                        towar.KodyKreskowe.Podstawowy = ean;
+                    }
+                    catch (Exception ex)
+                    {
+                    }
+                    try
+                    {
+                      if (plu > 0)
+                        towar.PLU = (object) plu;
+                    }
+                    catch (Exception ex)
+                    {
+                    }
+                    try
+                    {
+                      if (!string.IsNullOrWhiteSpace(gtu))
+                      {
+                        OznaczenieTowJpkVatEnum? jpkVat = this.ZnajdzGTU(gtu);
+                        if (jpkVat.HasValue)
+                          towar.OznaczenieJpkVat = jpkVat.Value;
+                      }
+                    }
+                    catch (Exception ex)
+                    {
+                    }
+                    // The window is shown for the user to finish the card. The row continues with
+                    // whatever card results, and the identifier check below rejects the row if
+                    // none was saved.
+                    towar.Wyswietl(false);
+                  }
+                  catch (Exception ex)
+                  {
+                    int num = (int) MessageBox.Show("Błąd podczas przygotowywania okna Subiekta:\n" + ex.Message, "Błąd okna Subiekt", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                  }
+                }
+                else
+                  throw new Exception("Nie wyświetlono okna dodawania - wszystkie pola towaru są puste");
+              }
+              else if (this.comboBoxGdyBrakTw.Text == "Dodaj jako usługę jednorazową")
+                uslugaJednorazowa = true;
+              else
+                throw new SystemException("Brak takiego towar - pominięto; ");
+              // typ false marks rows whose item was not found in the catalogue, whatever the
+              // chosen policy.
+              message.typ = false;
+            }
+            else if (this.checkBoxAktualizuj.Checked)
+            {
+              try
+              {
+                // The VAT rate is passed only when a Vat column was mapped, so an unmapped column
+                // does not overwrite the card's rate with the default 23.
+                if (flag1)
+                  towar = this.aktualizujTowar(towar, symbol1, Navn1, symbolDostawcy, stawkaVat, E1, jednostkaMiary, ean, gtu, true);
+                else
+                  towar = this.aktualizujTowar(towar, symbol1, Navn1, symbolDostawcy, (StawkaVAT) null, E1, jednostkaMiary, ean, gtu, true);
+              }
+              catch (Exception ex)
+              {
+                throw new Exception("Błąd aktualizowania towaru: " + ex.Message);
+              }
+            }
+          }
+          catch (Exception ex)
+          {
+            throw new Exception(ex.Message);
+          }
+          // One-off services have no item card. Every other row needs an item with a positive
+          // identifier before a position is added.
+          if ((towar == null || DBNull.Value.Equals(towar.Identyfikator) || towar.Identyfikator < 1) && !uslugaJednorazowa)
+            throw new Exception("Nie znaleziono lub nie dodano kartoteki");
+          message.nazwaTw = (string) (uslugaJednorazowa ? (object) (Navn1 + " (usł. jedn.)") : (object) towar.Nazwa);
+          // When zero quantities are skipped, rows with a quantity of 0 or less add no position
+          // and are reported with this note, without the success flag.
+          if (this.checkBoxPomijajZeroweIlosci.Checked && val2 <= 0.0)
+          {
+            message.wiadomosc += "Pominięto - zerowa ilość";
+          }
+          else if (sbDoc != null)
+          {
+            if (!uslugaJednorazowa)
+            {
+              SuPozycja newElement = (SuPozycja) sbDoc.Pozycje.Dodaj(towar);
+              if (!string.IsNullOrWhiteSpace(E4))
+                newElement.Jm = E4;
+              newElement.IloscJm = (object) val2;
+              if (E1 > -1.0)
+              {
+                try
+                {
+                  // When excise is to be added and the item is subject to it, the excise amount is
+                  // added to the sheet net price. For example, net 10 with excise 1.2 gives 11.2.
+                  if (this.DoliczajAkcyze && newElement.PodlegaAkcyzie)
+                    newElement.CenaNettoPrzedRabatem = (object) (E1 + (double) newElement.KwotaAkcyzy);
+                  else
+                    newElement.CenaNettoPrzedRabatem = (object) E1;
+                }
+                catch (Exception ex)
+                {
+                  throw new Exception("Błąd podczas ustawiania ceny netto: " + ex.Message);
+                }
+              }
+              if (E2 > -1.0)
+              {
+                try
+                {
+                  // A gross price of 0 is ignored when a positive net price was given, so an empty
+                  // or zero gross cell does not wipe out the net price. For example, net 10 and
+                  // gross 0 keeps net 10, while net -1 (no net column) and gross 0 sets gross to
+                  // 0.
+                  if (E2 != 0.0 || E1 <= 0.0)
+                    newElement.CenaBruttoPrzedRabatem = (object) E2;
+                }
+                catch (Exception ex)
+                {
+                  throw new Exception("Błąd podczas ustawiania ceny brutto: " + ex.Message);
+                }
+              }
+              newElement.RabatProcent = (object) E3;
+              newElement.Opis = E5;
+              // The VAT rate is set on the position only for a newly created document and only
+              // when a Vat column was mapped. A prepared document keeps the rates it already has.
+              if (this.przygotowanyDokument == null & flag1 && stawkaVat != null && stawkaVat.ID > 0)
+              {
+                try
+                {
+                  newElement.VatId = (object) stawkaVat.ID;
+                }
+                catch (Exception ex)
+                {
+                  throw new Exception("Błąd podczas ustawiania stawki VAT: " + ex.Message);
+                }
+              }
+              if (!string.IsNullOrWhiteSpace(E6))
+              {
+                // On documents that take goods out of the warehouse, the delivery code picks an
+                // existing delivery to draw from. The remaining quantity must cover the row's
+                // quantity, otherwise only a note is added and the position stays without that
+                // allocation.
+                if (this.DokumentMagOut)
+                {
+                  try
+                  {
+                    SuDostawy suDostawy = newElement.PodajDostepneDostawy();
+                    bool flag2 = false;
+                    foreach (SuDostawa dostawa in suDostawy.Dostawy)
+                    {
+                      if (dostawa.KodDostawy.ToString() == E6)
+                      {
+                        flag2 = true;
+                        if ((Decimal) dostawa.Pozostalo < (Decimal) val2)
+                          throw new Exception("Dostawa o kodzie " + E6 + " posiada tylko " + dostawa.Pozostalo + " ilości do zadysponowania");
+                        newElement.Dysponuj(dostawa.DostawaId, val2);
+                        break;
+                      }
+                    }
+                    if (!flag2)
+                      throw new Exception("Nie znaleziono dostępnej dyspozycji o kodzie dostawy: " + E6);
+                  }
+                  catch (Exception ex)
+                  {
+                    message.wiadomosc = message.wiadomosc + "Błąd podczas przypisywania Kodu Dostawy: " + ex.Message + ";";
+                  }
+                }
+                else
+                {
+                  try
+                  {
+                    newElement.KodDostawy = E6;
+                  }
+                  catch (Exception ex)
+                  {
+                    message.wiadomosc += "Błąd podczas przypisywania Kodu Dostawy. Być może dla wybranego dokumentu nie można go wpisać;";
+                  }
+                }
+              }
+              if (E7 != "")
+              {
+                try
+                {
+                  DateTime result = new DateTime();
+                  if (DateTime.TryParse(E7, out result))
+                    newElement.Termin = (object) result;
+                  else
+                    throw new Exception("Błąd podczas odczytu daty terminu ważności (" + E7 + ")");
+                }
+                catch (Exception ex)
+                {
+                  message.wiadomosc = message.wiadomosc + "Błąd podczas przypisywania Terminu dostawy:" + ex.Message + "\nSprawdź też czy dla wybranego dokumentu można go wpisać;";
+                }
+              }
+              if (E8 > -1.0)
+              {
+                try
+                {
+                  newElement.WartoscNettoPrzedRabatem = (object) E8;
+                }
+                catch (Exception ex)
+                {
+                  throw new Exception("Błąd podczas ustawiania wartości netto przed rabatem: " + ex.Message);
+                }
+              }
+              if (E9 > -1.0)
+              {
+                try
+                {
+                  newElement.WartoscNettoPoRabacie = (object) E9;
+                }
+                catch (Exception ex)
+                {
+                  throw new Exception("Błąd podczas ustawiania wartości netto po rabacie: " + ex.Message);
+                }
+              }
+              if (E10 > -1.0)
+              {
+                try
+                {
+                  newElement.WartoscBruttoPrzedRabatem = (object) E10;
+                }
+                catch (Exception ex)
+                {
+                  throw new Exception("Błąd podczas ustawiania wartości brutto przed rabatem: " + ex.Message);
+                }
+              }
+              if (E11 > -1.0)
+              {
+                try
+                {
+                  newElement.WartoscBruttoPoRabacie = (object) E11;
+                }
+                catch (Exception ex)
+                {
+                  throw new Exception("Błąd podczas ustawiania wartości brutto po rabacie: " + ex.Message);
+                }
+              }
+              message.sukces = true;
+            }
+            else
+            {
+              try
+              {
+                SuPozycja suPozycja = (SuPozycja) sbDoc.Pozycje.DodajUslugeJednorazowa();
+                suPozycja.UslJednNazwa = Navn1.Length > 50 ? Navn1.Substring(0, 50) : Navn1;
+                suPozycja.IloscJm = (object) val2;
+                if (E1 > -1.0)
+                  suPozycja.CenaNettoPrzedRabatem = (object) E1;
+                suPozycja.RabatProcent = (object) E3;
+                suPozycja.Jm = E4 != "" ? E4 : suPozycja.Jm;
+                // A one-off service description is cut to 183 characters, while item positions
+                // allow 255.
+                suPozycja.Opis = E5.Length > 183 ? E5.Substring(0, 183) : E5;
+                if (this.przygotowanyDokument == null & flag1 && stawkaVat != null && stawkaVat.ID > 0)
+                  suPozycja.VatId = (object) stawkaVat.ID;
+                if (E8 > -1.0)
+                  suPozycja.WartoscNettoPrzedRabatem = (object) E8;
+                if (E9 > -1.0)
+                  suPozycja.WartoscNettoPoRabacie = (object) E9;
+                if (E10 > -1.0)
+                  suPozycja.WartoscBruttoPrzedRabatem = (object) E10;
+                if (E11 > -1.0)
+                  suPozycja.WartoscBruttoPoRabacie = (object) E11;
+              }
+              catch (Exception ex)
+              {
+                throw new Exception("Błąd podczas ustawiania wartości brutto po rabacie: " + ex.Message);
+              }
+              message.sukces = true;
+            }
+          }
+          else
+          {
+            // Stocktaking rows record the counted stock. They use the same gross-price rule as
+            // trade positions, but no discount, VAT, expiry date or values.
+            IWcPozycja iwPosition = iwDoc.Pozycje.Dodaj(towar.Identyfikator);
+            iwPosition.StanFaktyczny = (object) val2;
+            if (E1 > -1.0)
+              iwPosition.CenaNetto = (object) E1;
+            if (E2 > -1.0 && (E2 != 0.0 || E1 <= 0.0))
+              iwPosition.CenaBrutto = (object) E2;
+            if (E6 != "")
+            {
+              try
+              {
+                iwPosition.KodDostawy = E6;
+              }
+              catch
+              {
+                message.wiadomosc += "Błąd podczas przypisywania Kodu Dostawy. Być może dla wybranego dokumentu nie można go wpisać;";
+              }
+            }
+            message.sukces = true;
+          }
+          // The percentage is computed before moving to the next row, so row 3 of 10 reports 30.
+          // The last row reports less than 100, and importCompleted marks the end.
+          this.importProgressChanged(iterator * 100 / this.dTable.Rows.Count, message);
+          try
+          {
+            // The item card is closed after each row. One-off services leave towar null, so the
+            // failure is ignored.
+            towar.Zamknij();
+          }
+          catch
+          {
+          }
+        }
+        catch (Exception ex)
+        {
+          // nr is 1-based for the report. Rows whose key value was never read are shown as
+          // "(---)".
+          message.nr = iterator + 1;
+          if (message.nazwaTw == null)
+            message.nazwaTw = "(---)";
+          string wiadomosc = this.NadpiszErrorAccessDenied(ex.Message);
+          message.wiadomosc = wiadomosc;
+          message.sukces = false;
+          this.importProgressChanged(iterator * 100 / this.dTable.Rows.Count, message);
+        }
+      }
+      if (sbDoc != null)
+      {
+        // Przelicz must run before AutoPrzeliczanie is turned back on, so the totals reflect all
+        // positions added with recalculation off.
+        sbDoc.Przelicz();
+        sbDoc.AutoPrzeliczanie = true;
+      }
+      this.importCompleted();
+      if (this.checkBoxWyswietlPrzedZapisem.Checked)
+      {
+        if (sbDoc != null)
+        {
+          // The wizard is minimised while the document window is open and then restored to its
+          // earlier state.
+          FormWindowState windowState = this.WindowState;
+          this.WindowState = FormWindowState.Minimized;
+          sbDoc.Wyswietl(false);
+          this.WindowState = windowState;
+          try
+          {
+            sbDoc.Zamknij();
+            sbDoc = (SuDokument) null;
+            // The prepared-document reference is dropped once the document is closed, so the next
+            // run creates a new one.
+            this.UsunPrzygotowanyDok();
+          }
+          catch
+          {
+          }
+        }
+        else
+        {
+          FormWindowState windowState = this.WindowState;
+          this.WindowState = FormWindowState.Minimized;
+          iwDoc.Wyswietl(false);
+          this.WindowState = windowState;
+          try
+          {
+            iwDoc.Zamknij();
+            iwDoc = (IWcDokument) null;
+          }
+          catch
+          {
+          }
+        }
+      }
+      else
+      {
+        try
+        {
+          string navn1 = "";
+          if (sbDoc != null)
+          {
+            sbDoc.Zapisz();
+            navn1 = sbDoc.NumerPelny;
+            sbDoc.Zamknij();
+            // After a successful save the full number is read before closing the document, because
+            // it is shown to the user.
+            this.UsunPrzygotowanyDok();
+          }
+          else
+          {
+            iwDoc.Zapisz();
+            navn1 = iwDoc.NumerPelny;
+            iwDoc.Zamknij();
+          }
+          int num = (int) MessageBox.Show("Dokument został zapisany.\nJego numer, to: " + navn1, "Zapisano pomyślnie", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        }
+        catch
+        {
+          // If saving fails, the document is shown instead so the user can check and save it by
+          // hand.
+          int num = (int) MessageBox.Show("Wysątpił błąd podczas zapisywania dokumentu. Zostanie on wyświetlony w celu weryfikacji.", "Błąd zapisu", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+          if (sbDoc != null)
+          {
+            FormWindowState windowState = this.WindowState;
+            this.WindowState = FormWindowState.Minimized;
+            sbDoc.Wyswietl(false);
+            this.WindowState = windowState;
+            try
+            {
+              sbDoc.Zamknij();
+              sbDoc = (SuDokument) null;
+              this.UsunPrzygotowanyDok();
+            }
+            catch
+            {
+            }
+          }
+          else
+          {
+            FormWindowState windowState = this.WindowState;
+            this.WindowState = FormWindowState.Minimized;
+            iwDoc.Wyswietl(false);
+            this.WindowState = windowState;
+            try
+            {
+              iwDoc.Zamknij();
+              iwDoc = (IWcDokument) null;
+            }
+            catch
+            {
+            }
+          }
+        }
+      }
+    }
+  }
+}
