@@ -10,7 +10,6 @@ using System.Security.Cryptography.X509Certificates;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 using System.Security.Claims;
 using System.Data.OleDb;
-using OfficeOpenXml.Drawing.Controls;
 
 using Application = System.Windows.Forms.Application;
 
@@ -160,13 +159,7 @@ namespace Subiekt_excel_import
             }
             catch (Exception ex)
             {
-                string wyjatek = ex.Message;
-                // The access-denied COM error gives no detail, so its raw message is replaced with
-                // a hint about operator permissions.
-                if (wyjatek.Contains("E_ACCESSDENIED"))
-                {
-                    wyjatek = "Brak dostępu dla zalogowanego użytkownika.\n\nOperator wybrany przy uruchamianiu programu nie ma dostępu do którejś z wykonywanej przez program operacji.\nNiestety Subiekt nie informuje jakie to konkretne uprawnienie. Może to być np. dostęp do danego typu dokumentu, magazynu, zmiany cen na dokumencie, dodawania/aktualizowania kartotek itp.";
-                }
+                string wyjatek = NadpiszErrorAccessDenied(ex.Message);
                 MessageBox.Show("Błąd podczas importu:\n\n" + wyjatek, "Błąd importu", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             // Runs after success, after a validation message and after a caught error, so the

@@ -42,7 +42,7 @@ namespace Subiekt_excel_import {
         string nip = "demo";
 
         public List<Magazyn> magazyny = new List<Magazyn>();
-        static InsERT.Subiekt sub;
+        InsERT.Subiekt sub;
         InsERT.SuDokument przygotowanyDokument;
         InsERT.SuDokumentyManager dokManager;
         InsERT.TowaryManager towaryManager;

@@ -1,0 +1,14 @@
+#!/usr/bin/env bash
+# Starts Debian's mariadb-server (the replacement for the ERP's database server) and creates the
+# replacement database anew from schema.sql and dane.sql. Run as root.
+set -e
+here=$(cd "$(dirname "$0")" && pwd)
+service mariadb start >/dev/null
+mysql -u root <<'SQL'
+DROP DATABASE IF EXISTS subiekt;
+CREATE DATABASE subiekt CHARACTER SET utf8mb4 COLLATE utf8mb4_polish_ci;
+CREATE USER IF NOT EXISTS 'subiekt'@'localhost' IDENTIFIED BY 'subiekt';
+GRANT ALL ON subiekt.* TO 'subiekt'@'localhost';
+SQL
+cat "$here/schema.sql" "$here/dane.sql" | mysql -u root --default-character-set=utf8mb4 subiekt
+echo "replacement database 'subiekt' loaded"
