@@ -681,6 +681,7 @@ namespace Subiekt_excel_import
             this.panelWyslij.Location = new System.Drawing.Point(56, 8);
             this.panelWyslij.Name = "panelWyslij";
             this.panelWyslij.Size = new System.Drawing.Size(230, 34);
+            this.panelWyslij.Visible = false;
             // 
             // labelZglosBlad
             // 
@@ -709,6 +710,7 @@ namespace Subiekt_excel_import
             this.linkLabel2.Location = new System.Drawing.Point(300, 18);
             this.linkLabel2.Name = "linkLabel2";
             this.linkLabel2.Text = "Pomoc";
+            this.linkLabel2.Visible = false;
             // 
             // buttonPrzygotuj
             // 

@@ -2,6 +2,8 @@ using MySqlConnector;
 using OfficeOpenXml;
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -55,6 +57,11 @@ namespace Subiekt_excel_import.Tests {
         /// </summary>
         public static void Uruchom(Action<Okna> test) {
             Exception blad = null;
+            // Each test starts from the program's default options, not from those an earlier one kept.
+            var opcje = (ApplicationSettingsBase)typeof(Wizard).Assembly.GetType("Subiekt_excel_import.Properties.Settings").GetProperty("Default").GetValue(null);
+            foreach (SettingsProperty p in opcje.Properties) {
+                opcje[p.Name] = TypeDescriptor.GetConverter(p.PropertyType).ConvertFromInvariantString((string)p.DefaultValue);
+            }
             Thread watek = new Thread(() => {
                 try {
                     using (Okna okna = new Okna()) {
@@ -79,20 +86,12 @@ namespace Subiekt_excel_import.Tests {
         }
 
         /// <summary>
-        /// The main window as Program creates it, shown, with the options a test relies on at
-        /// their first values (the options kept from an earlier test are restored otherwise).
+        /// The main window as Program creates it, shown.
         /// </summary>
         public static Wizard Wizard() {
             string nip = "demo";
             Wizard w = new Wizard(nip == "demo" || !UstawieniaGlobalne.CzyWaznaLicencja(nip), nip);
             w.Show();
-            foreach (string c in new[] { "comboBoxTypDokumentu", "comboBoxSkutekMag", "comboBoxCenyLiczoneOd", "comboBoxGdyBrakTw", "comboBoxRozpoznajTw" }) {
-                Daj<ComboBox>(w, c).SelectedIndex = 0;
-            }
-            foreach (string c in new[] { "checkBoxWyswietlPrzedZapisem", "checkBoxAktualizuj", "checkBoxDoliczajAkcyze", "checkBoxDodawajPowiazane", "checkBoxPomijajZeroweIlosci" }) {
-                Daj<CheckBox>(w, c).Checked = false;
-            }
-            Daj<NumericUpDown>(w, "numericUpDownIlosc").Value = 1;
             return w;
         }
 
@@ -178,6 +177,8 @@ namespace Subiekt_excel_import.Tests {
                 return dt;
             }
         }
+
+        public static object[] Pola(DataRow r, params string[] kolumny) => kolumny.Select(k => r[k]).ToArray();
 
         // The newest saved document's positions, in order.
         public static DataTable Pozycje() => Sql("SELECT * FROM dok_Pozycja WHERE ob_DokId = (SELECT MAX(dok_Id) FROM dok__Dokument) ORDER BY ob_Lp");

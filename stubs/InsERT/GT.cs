@@ -18,7 +18,8 @@ namespace InsERT {
     }
 
     public class GT : _GT {
-        const string Domyslne = "Server=localhost;Database=subiekt;User ID=subiekt;Password=subiekt;CharacterSet=utf8mb4";
+        // Without pooling, so that Zakoncz ends the database session as ending the ERP would.
+        const string Domyslne = "Server=localhost;Database=subiekt;User ID=subiekt;Password=subiekt;CharacterSet=utf8mb4;Pooling=false";
 
         public ProduktEnum Produkt { get; set; }
         public string Baza { get; set; }

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.InteropServices;
 using MySqlConnector;
 
 namespace InsERT {
@@ -35,7 +36,17 @@ namespace InsERT {
         public object Scalar(string sql, params object[] p) => Row(sql, p)?[0];
 
         public int Exec(string sql, params object[] p) {
-            using (var cmd = Cmd(sql, p)) return cmd.ExecuteNonQuery();
+            using (var cmd = Cmd(sql, p)) return Wykonaj(cmd);
+        }
+
+        // A write that the database user may not make fails as the COM API reports a missing
+        // permission: E_ACCESSDENIED.
+        static int Wykonaj(MySqlCommand cmd) {
+            try {
+                return cmd.ExecuteNonQuery();
+            } catch (MySqlException ex) when (ex.ErrorCode == MySqlErrorCode.TableAccessDenied) {
+                throw new COMException("Odmowa dostępu. (E_ACCESSDENIED)", unchecked((int)0x80070005));
+            }
         }
 
         // INSERT / UPDATE of "column", value pairs (column names come from code only).
@@ -43,7 +54,7 @@ namespace InsERT {
             var cols = Enumerable.Range(0, cv.Length / 2).Select(i => (string)cv[2 * i]);
             string sql = $"INSERT INTO {table} ({string.Join(", ", cols)}) VALUES ({string.Join(", ", cols.Select(c => "@" + c))})";
             using (var cmd = Cmd(sql, Par(cv))) {
-                cmd.ExecuteNonQuery();
+                Wykonaj(cmd);
                 return (int)cmd.LastInsertedId;
             }
         }
