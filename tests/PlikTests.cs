@@ -30,6 +30,11 @@ namespace Subiekt_excel_import.Tests {
                 Assert.Equal(new[] { "Arkusz1", "Arkusz2" }, Daj<ComboBox>(w, "arkuszeCombo").Items.Cast<string>());
                 Assert.Equal(new[] { "Symbol", "Ilość sztuk", "EAN", "Kolor" }, Siatka(w).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
                 Assert.Equal(new[] { "Symbol", "Ilość", "Kod Kreskowy", "---" }, Mapowanie(w));
+                // Only the rows below the header row are data.
+                Klik(w, "importBtn");
+                DataTable p = Pozycje();
+                Assert.Equal(1, p.Rows.Count);
+                Assert.Equal(new object[] { 3, 2m }, Pola(p.Rows[0], "ob_TowId", "ob_Ilosc"));
             });
         }
 

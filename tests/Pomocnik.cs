@@ -78,8 +78,11 @@ namespace Subiekt_excel_import.Tests {
                 }
             });
             watek.SetApartmentState(ApartmentState.STA);
+            watek.IsBackground = true;
             watek.Start();
-            watek.Join();
+            if (!watek.Join(TimeSpan.FromMinutes(2))) {
+                throw new TimeoutException("The test did not end within two minutes.");
+            }
             if (blad != null) {
                 ExceptionDispatchInfo.Capture(blad).Throw();
             }
