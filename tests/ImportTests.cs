@@ -14,8 +14,6 @@ namespace Subiekt_excel_import.Tests {
             return w;
         }
 
-        static int Dokumentow() => Convert.ToInt32(Sql("SELECT COUNT(*) FROM dok__Dokument").Rows[0][0]);
-
         static DataRow Towar(string symbol) => Sql("SELECT * FROM tw__Towar WHERE tw_Symbol = @p0", symbol).Rows[0];
 
         [Fact]

@@ -49,14 +49,14 @@ namespace Subiekt_excel_import.Tests {
         public void ClosingDropsThePreparedDocumentAndEndsTheErp() {
             Uruchom(okna => {
                 Func<long> sesje = () => (long)Sql("SELECT COUNT(*) FROM information_schema.PROCESSLIST WHERE USER = 'subiekt' AND ID <> CONNECTION_ID()").Rows[0][0];
-                long dokumenty = (long)Sql("SELECT COUNT(*) FROM dok__Dokument").Rows[0][0];
+                int dokumenty = Dokumentow();
                 long przed = sesje();
                 Wizard w = Wizard();
                 Klik(w, "buttonPrzygotuj");
                 Assert.Equal(przed + 1, sesje());
                 w.Close();
                 Assert.Equal(przed, sesje());
-                Assert.Equal(dokumenty, (long)Sql("SELECT COUNT(*) FROM dok__Dokument").Rows[0][0]);
+                Assert.Equal(dokumenty, Dokumentow());
             });
         }
     }

@@ -186,6 +186,8 @@ namespace Subiekt_excel_import.Tests {
         // The newest saved document's positions, in order.
         public static DataTable Pozycje() => Sql("SELECT * FROM dok_Pozycja WHERE ob_DokId = (SELECT MAX(dok_Id) FROM dok__Dokument) ORDER BY ob_Lp");
 
+        public static int Dokumentow() => Convert.ToInt32(Sql("SELECT COUNT(*) FROM dok__Dokument").Rows[0][0]);
+
         public static DataRow Dokument() => Sql("SELECT * FROM dok__Dokument ORDER BY dok_Id DESC LIMIT 1").Rows[0];
     }
 }
