@@ -192,7 +192,7 @@ namespace Subiekt_excel_import {
 
 
             // Loading warehouses and currencies can fail independently, and each failure leaves
-            // its list empty. The SelectedIndex = 0 below would then throw on an empty combo.
+            // its list empty, so the first warehouse is selected below only when there is one.
             try {
                 loadMagazynyToComboBox();
             }catch(Exception ex) {
@@ -209,7 +209,8 @@ namespace Subiekt_excel_import {
             comboBoxSkutekMag.SelectedIndex = 0;
             comboBoxRozpoznajTw.SelectedIndex = 0;
             comboBoxGdyBrakTw.SelectedIndex = 0;
-            comboBoxMagazyn.SelectedIndex = 0;
+            if (comboBoxMagazyn.Items.Count > 0)
+                comboBoxMagazyn.SelectedIndex = 0;
             // PLN is preselected when it is among the active currencies. Otherwise FirstOrDefault
             // returns null.
             comboBoxWaluta.SelectedValue = waluty.Where(x => x.Symbol == "PLN").Select(x => x.Symbol).FirstOrDefault();
@@ -232,13 +233,12 @@ namespace Subiekt_excel_import {
         private void PobierzInfoWersj() {
 
             try {
-                // Versions are compared as integers after the dots are removed. For example,
-                // "1.2.10" becomes 1210 and "1.3.0" becomes 130, so this ordering holds only when
-                // the segment widths are equal. Any parse failure leaves the label unchanged.
+                // Versions are compared segment by segment, so "1.2.10" is older than "1.3.0".
+                // Any parse failure leaves the label unchanged.
                 if (UstawieniaGlobalne.InfoOWersji != null && UstawieniaGlobalne.InfoOWersji[0] != null) {
                     try {
-                        int moja = int.Parse(UstawieniaGlobalne.Wersja.Replace(".", ""));
-                        int ostatnia = int.Parse(UstawieniaGlobalne.InfoOWersji[0].Replace(".", ""));
+                        Version moja = new Version(UstawieniaGlobalne.Wersja);
+                        Version ostatnia = new Version(UstawieniaGlobalne.InfoOWersji[0]);
                         if (ostatnia == moja) {
                             labelWersja.LinkColor = Color.DarkGreen;
                         } else if (moja < ostatnia) {
@@ -413,7 +413,9 @@ namespace Subiekt_excel_import {
                         wczytajbt.Enabled = true;
                         // Choosing a file clears the sheet list so the next load fills it with
                         // this file's sheets.
-                        if (dialog.OpenFile() != null) {
+                        Stream plik = dialog.OpenFile();
+                        if (plik != null) {
+                            plik.Close();
                             arkuszeCombo.Items.Clear();
                             wczytajbt_Click(null, null);
                         }
@@ -520,10 +522,10 @@ namespace Subiekt_excel_import {
 
             }
 
-            // The new row is never added to dt, and the returned table is unchanged. If the file
-            // yields no data rows, dt.Rows[0] throws.
+            // The new row is never added to dt, and the returned table is unchanged. It is filled
+            // only when the file yields a data row, so a file with a header alone still loads.
             DataRow row = dt.NewRow();
-            for(int i=0; i<dt.Columns.Count; i++) {
+            for(int i=0; dt.Rows.Count > 0 && i<dt.Columns.Count; i++) {
                 row[i] = dt.Rows[0][i].ToString();
             }
 
@@ -643,6 +645,7 @@ namespace Subiekt_excel_import {
 
             }
             catch (Exception e) {
+                excelConn?.Close();
                 MessageBox.Show(e.Message);
             }
 

@@ -110,7 +110,7 @@ namespace Subiekt_excel_import.Tests {
         }
 
         [Fact]
-        public void AnEmptySheetOrACsvWithOnlyAHeaderShowsAMessageAndTheProgramGoesOn() {
+        public void AnEmptySheetShowsAMessageAndACsvWithOnlyAHeaderLoadsItsColumns() {
             Uruchom(okna => {
                 string csv = Path.GetTempFileName() + ".csv";
                 File.WriteAllText(csv, "Symbol;Ilość\r\n");
@@ -118,10 +118,10 @@ namespace Subiekt_excel_import.Tests {
                 Wizard w = Wizard();
                 int przed = okna.Tytuly.Count;
                 Wczytaj(w, Xlsx(new object[0][]));
-                Wczytaj(w, csv);
-                Assert.Equal(przed + 2, okna.Tytuly.Count);
+                Assert.Equal(przed + 1, okna.Tytuly.Count);
                 Assert.Empty(Siatka(w).Rows);
-                Wczytaj(w, Xlsx(Cennik));
+                Wczytaj(w, csv);
+                Assert.Equal("Otwarto pomyślnie", okna.Tytuly.Last());
                 Assert.Equal(2, Siatka(w).Rows.Count);
             });
         }
