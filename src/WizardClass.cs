@@ -164,7 +164,8 @@ namespace Subiekt_excel_import
         WiadomoscDoBG message = new WiadomoscDoBG();
         message.typ = true;
         towar = (Towar) null;
-        // -1 means the column was not mapped or not given, so the value is not applied later.
+        // -1 means the column was not mapped or its cell holds no number, so the value is not
+        // applied later.
         // Every later check uses "> -1", which lets a 0 price or value from the sheet still be
         // written to the position.
         double E1 = -1.0;
@@ -253,12 +254,13 @@ namespace Subiekt_excel_import
                   recordset1.CursorLocation = CursorLocationEnum.adUseClient;
                   recordset1.Open((object) csql1, (object) this.subConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
                   int num = 0;
-                  // When the query returns several rows, the last one read is kept, but more than
-                  // one match throws below so the row is skipped. No match leaves towar null, and
+                  // When the query returns several rows, the last one read is kept and the earlier
+                  // ones are closed, but more than one match throws below so the row is skipped. No match leaves towar null, and
                   // the missing-item policy decides what happens next.
                   while (!recordset1.EOF)
                   {
                     Towar towar1 = this.towaryManager.Wczytaj(recordset1.Fields["tw_Id"].Value);
+                    towar?.Zamknij();
                     towar = towar1;
                     ++num;
                     recordset1.MoveNext();
@@ -288,6 +290,7 @@ namespace Subiekt_excel_import
                   while (!recordset2.EOF)
                   {
                     Towar towar1 = this.towaryManager.Wczytaj(recordset2.Fields["tw_Id"].Value);
+                    towar?.Zamknij();
                     towar = towar1;
                     ++num;
                     recordset2.MoveNext();
@@ -321,6 +324,7 @@ namespace Subiekt_excel_import
                   while (!recordset.EOF)
                   {
                     Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar?.Zamknij();
                     towar = towar1;
                     ++num;
                     recordset.MoveNext();
@@ -349,6 +353,7 @@ namespace Subiekt_excel_import
                   while (!recordset.EOF)
                   {
                     Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar?.Zamknij();
                     towar = towar1;
                     ++num;
                     recordset.MoveNext();
@@ -377,6 +382,7 @@ namespace Subiekt_excel_import
                   while (!recordset.EOF)
                   {
                     Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar?.Zamknij();
                     towar = towar1;
                     ++num;
                     recordset.MoveNext();
@@ -405,6 +411,7 @@ namespace Subiekt_excel_import
                   while (!recordset.EOF)
                   {
                     Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar?.Zamknij();
                     towar = towar1;
                     ++num;
                     recordset.MoveNext();
@@ -433,6 +440,7 @@ namespace Subiekt_excel_import
                   while (!recordset.EOF)
                   {
                     Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar?.Zamknij();
                     towar = towar1;
                     ++num;
                     recordset.MoveNext();
@@ -461,6 +469,7 @@ namespace Subiekt_excel_import
                   while (!recordset.EOF)
                   {
                     Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar?.Zamknij();
                     towar = towar1;
                     ++num;
                     recordset.MoveNext();
@@ -489,6 +498,7 @@ namespace Subiekt_excel_import
                   while (!recordset.EOF)
                   {
                     Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar?.Zamknij();
                     towar = towar1;
                     ++num;
                     recordset.MoveNext();
@@ -517,6 +527,7 @@ namespace Subiekt_excel_import
                   while (!recordset.EOF)
                   {
                     Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar?.Zamknij();
                     towar = towar1;
                     ++num;
                     recordset.MoveNext();
@@ -545,6 +556,7 @@ namespace Subiekt_excel_import
                   while (!recordset.EOF)
                   {
                     Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar?.Zamknij();
                     towar = towar1;
                     ++num;
                     recordset.MoveNext();
@@ -575,6 +587,7 @@ namespace Subiekt_excel_import
                   while (!recordset.EOF)
                   {
                     Towar towar1 = this.towaryManager.Wczytaj(recordset.Fields["tw_Id"].Value);
+                    towar?.Zamknij();
                     towar = towar1;
                     ++num;
                     recordset.MoveNext();
@@ -609,7 +622,10 @@ namespace Subiekt_excel_import
                 if (double.TryParse(s5, out E1))
                   E1 = double.Parse(s5);
                 else
+                {
+                  E1 = -1.0;
                   message.wiadomosc += "Błąd pole cena netto; ";
+                }
               }
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Cena brutto"))
               {
@@ -625,7 +641,10 @@ namespace Subiekt_excel_import
                 if (double.TryParse(str2, out E2))
                   E2 = double.Parse(str2);
                 else
+                {
+                  E2 = -1.0;
                   message.wiadomosc += "Błąd pole cena brutto; ";
+                }
               }
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Ilość"))
               {
@@ -697,7 +716,10 @@ namespace Subiekt_excel_import
                 if (double.TryParse(s5, out E8))
                   E8 = double.Parse(s5);
                 else
+                {
+                  E8 = -1.0;
                   message.wiadomosc += "Błąd pola Wartość netto przed rabatem; ";
+                }
               }
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Wartość netto po rabacie"))
               {
@@ -713,7 +735,10 @@ namespace Subiekt_excel_import
                 if (double.TryParse(s5, out E9))
                   E9 = double.Parse(s5);
                 else
+                {
+                  E9 = -1.0;
                   message.wiadomosc += "Błąd pola Wartość netto po rabacie; ";
+                }
               }
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Wartość brutto przed rabatem"))
               {
@@ -729,7 +754,10 @@ namespace Subiekt_excel_import
                 if (double.TryParse(s, out E10))
                   E10 = double.Parse(s);
                 else
+                {
+                  E10 = -1.0;
                   message.wiadomosc += "Błąd pola Wartość brutto przed rabatem; ";
+                }
               }
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Wartość brutto po rabacie"))
               {
@@ -745,7 +773,10 @@ namespace Subiekt_excel_import
                 if (double.TryParse(s, out E11))
                   E11 = double.Parse(s);
                 else
+                {
+                  E11 = -1.0;
                   message.wiadomosc += "Błąd pola Wartość brutto po rabacie; ";
+                }
               }
             }
           }
@@ -1210,6 +1241,14 @@ namespace Subiekt_excel_import
         }
         catch (Exception ex)
         {
+          // A card loaded before the row failed is closed as well.
+          try
+          {
+            towar?.Zamknij();
+          }
+          catch
+          {
+          }
           // nr is 1-based for the report. Rows whose key value was never read are shown as
           // "(---)".
           message.nr = iterator + 1;

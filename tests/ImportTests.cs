@@ -64,7 +64,8 @@ namespace Subiekt_excel_import.Tests {
                 Assert.Equal(new object[] { 3, 2m, 1234.5m, DBNull.Value, 15m, "opak.", "Kawa do biura", 101, new DateTime(2027, 3, 31), 2469m, 2098.65m, 2666.52m, 2266.54m },
                     Pola(p.Rows[0], "ob_TowId", "ob_Ilosc", "ob_CenaNetto", "ob_CenaBrutto", "ob_Rabat", "ob_Jm", "ob_Opis", "ob_VatId", "ob_Termin",
                         "ob_WartNettoPrzedRabatem", "ob_WartNettoPoRabacie", "ob_WartBruttoPrzedRabatem", "ob_WartBruttoPoRabacie"));
-                Assert.Equal(new object[] { 2, 0m, 0m, 5m, "szt.", 104 },
+                // A net price that is no number leaves the card's own price.
+                Assert.Equal(new object[] { 2, 4.5m, 0m, 5m, "szt.", 104 },
                     Pola(p.Rows[1], "ob_TowId", "ob_CenaNetto", "ob_CenaBrutto", "ob_Rabat", "ob_Jm", "ob_VatId"));
                 Assert.Contains("Błąd pole cena netto", Raport()[1][3]);
             });
