@@ -255,8 +255,9 @@ namespace Subiekt_excel_import
                   recordset1.Open((object) csql1, (object) this.subConn, CursorTypeEnum.adOpenForwardOnly, LockTypeEnum.adLockReadOnly, -1);
                   int num = 0;
                   // When the query returns several rows, the last one read is kept and the earlier
-                  // ones are closed, but more than one match throws below so the row is skipped. No match leaves towar null, and
-                  // the missing-item policy decides what happens next.
+                  // ones are closed, but more than one match throws below so the row is skipped.
+                  // No match leaves towar null, and the missing-item policy decides what happens
+                  // next.
                   while (!recordset1.EOF)
                   {
                     Towar towar1 = this.towaryManager.Wczytaj(recordset1.Fields["tw_Id"].Value);
