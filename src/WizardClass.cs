@@ -657,7 +657,7 @@ namespace Subiekt_excel_import
                 string s4 = s3.Trim();
                 // An empty quantity cell falls back to the numeric field, truncated to a whole
                 // number. For example, 2.5 in the field gives 2 here, while rows without a
-                // quantity column use the untruncated value set earlier.
+                // quantity column, or whose cell holds no number, use the untruncated value.
                 if (this.dTable.Rows[iterator].ItemArray[index2].ToString() == "")
                 {
                   val2 = (double) (int) this.numericUpDownIlosc.Value;
@@ -667,7 +667,10 @@ namespace Subiekt_excel_import
                   if (double.TryParse(s4, out val2))
                     val2 = double.Parse(s4);
                   else
+                  {
+                    val2 = double.Parse(this.numericUpDownIlosc.Value.ToString());
                     message.wiadomosc += "Błąd pole Ilość; ";
+                  }
                 }
               }
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Rabat"))

@@ -43,7 +43,7 @@ namespace Subiekt_excel_import.Tests {
                     new object[] { "Symbol", "Ilość", "Cena netto", "Cena brutto", "Rabat", "JednostkaMiary", "Opis pozycji", "Vat", "Termin ważności",
                         "Wartość netto przed rabatem", "Wartość netto po rabacie", "Wartość brutto przed rabatem", "Wartość brutto po rabacie" },
                     new object[] { "KAWA", "2", "1 234,50 zł", "0", "0.15", "opak.", "Kawa do biura", "8%", "2027-03-31", "2469", "2098,65", "2666.52", "2266,54" },
-                    new object[] { "CHLEB", "3", "x", "0", "5", "", "", "zw", "", "1", "1", "1", "1" });
+                    new object[] { "CHLEB", "x", "x", "0", "5", "", "", "zw", "", "1", "1", "1", "1" });
                 Daj<TextBox>(w, "khTextBox").Text = "DOSTAWCA";
                 Daj<DateTimePicker>(w, "dateTimePickerDataWystawienia").Value = new DateTime(2026, 11, 5);
                 Daj<DateTimePicker>(w, "dateTimePickerDataMagazynowa").Value = new DateTime(2026, 11, 4);
@@ -53,6 +53,7 @@ namespace Subiekt_excel_import.Tests {
                 Wybierz(w, "comboBoxWaluta", "EUR");
                 Wybierz(w, "comboBoxCenyLiczoneOd", "Od cen brutto");
                 Daj<CheckBox>(w, "checkBoxDodawajPowiazane").Checked = true;
+                Daj<NumericUpDown>(w, "numericUpDownIlosc").Value = 7;
                 Klik(w, "importBtn");
 
                 DataRow d = Dokument();
@@ -64,10 +65,10 @@ namespace Subiekt_excel_import.Tests {
                 Assert.Equal(new object[] { 3, 2m, 1234.5m, DBNull.Value, 15m, "opak.", "Kawa do biura", 101, new DateTime(2027, 3, 31), 2469m, 2098.65m, 2666.52m, 2266.54m },
                     Pola(p.Rows[0], "ob_TowId", "ob_Ilosc", "ob_CenaNetto", "ob_CenaBrutto", "ob_Rabat", "ob_Jm", "ob_Opis", "ob_VatId", "ob_Termin",
                         "ob_WartNettoPrzedRabatem", "ob_WartNettoPoRabacie", "ob_WartBruttoPrzedRabatem", "ob_WartBruttoPoRabacie"));
-                // A net price that is no number leaves the card's own price.
-                Assert.Equal(new object[] { 2, 4.5m, 0m, 5m, "szt.", 104 },
-                    Pola(p.Rows[1], "ob_TowId", "ob_CenaNetto", "ob_CenaBrutto", "ob_Rabat", "ob_Jm", "ob_VatId"));
-                Assert.Contains("Błąd pole cena netto", Raport()[1][3]);
+                // A quantity that is no number leaves the default, a net price the card's own price.
+                Assert.Equal(new object[] { 2, 7m, 4.5m, 0m, 5m, "szt.", 104 },
+                    Pola(p.Rows[1], "ob_TowId", "ob_Ilosc", "ob_CenaNetto", "ob_CenaBrutto", "ob_Rabat", "ob_Jm", "ob_VatId"));
+                Assert.Contains("Błąd pole Ilość; Błąd pole cena netto", Raport()[1][3]);
             });
         }
 
