@@ -1,6 +1,5 @@
 using Subiekt_excel_import.ObiektySGT;
 using System;
-using System.CodeDom;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;

@@ -1,5 +1,4 @@
 using ADODB;
-using Microsoft.CSharp.RuntimeBinder;
 using Subiekt_excel_import.Properties;
 using System;
 using System.Drawing;

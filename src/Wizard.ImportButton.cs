@@ -1,17 +1,9 @@
 using System;
 using System.Windows.Forms;
-using System.Net.NetworkInformation;
 using System.Drawing;
 using GenericParsing;
 using System.Linq;
-using System.Diagnostics.Contracts;
-using System.Runtime.CompilerServices;
-using System.Security.Cryptography.X509Certificates;
-using static System.Windows.Forms.VisualStyles.VisualStyleElement;
-using System.Security.Claims;
 using System.Data.OleDb;
-
-using Application = System.Windows.Forms.Application;
 
 namespace Subiekt_excel_import
 {
