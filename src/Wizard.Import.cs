@@ -167,21 +167,21 @@ namespace Subiekt_excel_import
         // applied later.
         // Every later check uses "> -1", which lets a 0 price or value from the sheet still be
         // written to the position.
-        double E1 = -1.0;
-        double E2 = -1.0;
-        double val2 = double.Parse(this.numericUpDownIlosc.Value.ToString());
-        double E3 = 0.0;
-        string E4 = "";
-        string E5 = "";
-        string E6 = "";
-        string E7 = "";
-        double E8 = -1.0;
-        double E9 = -1.0;
-        double E10 = -1.0;
-        double E11 = -1.0;
+        double cenaNetto = -1.0;
+        double cenaBrutto = -1.0;
+        double ilosc = double.Parse(this.numericUpDownIlosc.Value.ToString());
+        double rabat = 0.0;
+        string jmPozycji = "";
+        string opis = "";
+        string kodDostawy = "";
+        string terminWaznosci = "";
+        double wartoscNettoPrzedRabatem = -1.0;
+        double wartoscNettoPoRabacie = -1.0;
+        double wartoscBruttoPrzedRabatem = -1.0;
+        double wartoscBruttoPoRabacie = -1.0;
         // This default rate is used when no Vat column is mapped or the cell is empty.
         StawkaVAT stawkaVat = this.ZnajdzStawke("23");
-        bool flag1 = false;
+        bool czyVat = false;
         try
         {
           // Prices and numbers are normalised to the current culture's decimal separator before
@@ -619,11 +619,11 @@ namespace Subiekt_excel_import
                 string oldValue3 = s3.Replace(".", currencyDecimalSeparator);
                 string s4 = oldValue3.Replace(",", currencyDecimalSeparator);
                 string s5 = s4.Trim();
-                if (double.TryParse(s5, out E1))
-                  E1 = double.Parse(s5);
+                if (double.TryParse(s5, out cenaNetto))
+                  cenaNetto = double.Parse(s5);
                 else
                 {
-                  E1 = -1.0;
+                  cenaNetto = -1.0;
                   message.wiadomosc += "Błąd pole cena netto; ";
                 }
               }
@@ -638,11 +638,11 @@ namespace Subiekt_excel_import
                 string oldValue6 = navn3.Replace(".", currencyDecimalSeparator);
                 string navn4 = oldValue6.Replace(",", currencyDecimalSeparator);
                 string str2 = navn4.Trim();
-                if (double.TryParse(str2, out E2))
-                  E2 = double.Parse(str2);
+                if (double.TryParse(str2, out cenaBrutto))
+                  cenaBrutto = double.Parse(str2);
                 else
                 {
-                  E2 = -1.0;
+                  cenaBrutto = -1.0;
                   message.wiadomosc += "Błąd pole cena brutto; ";
                 }
               }
@@ -659,15 +659,15 @@ namespace Subiekt_excel_import
                 // quantity column, or whose cell holds no number, use the untruncated value.
                 if (this.dTable.Rows[iterator].ItemArray[index2].ToString() == "")
                 {
-                  val2 = (double) (int) this.numericUpDownIlosc.Value;
+                  ilosc = (double) (int) this.numericUpDownIlosc.Value;
                 }
                 else
                 {
-                  if (double.TryParse(s4, out val2))
-                    val2 = double.Parse(s4);
+                  if (double.TryParse(s4, out ilosc))
+                    ilosc = double.Parse(s4);
                   else
                   {
-                    val2 = double.Parse(this.numericUpDownIlosc.Value.ToString());
+                    ilosc = double.Parse(this.numericUpDownIlosc.Value.ToString());
                     message.wiadomosc += "Błąd pole Ilość; ";
                   }
                 }
@@ -681,30 +681,30 @@ namespace Subiekt_excel_import
                 string s3 = s2.Replace(",", currencyDecimalSeparator);
                 string oldValue2 = s3.Replace("%", "");
                 string s4 = oldValue2.Trim();
-                if (double.TryParse(s4, out E3))
+                if (double.TryParse(s4, out rabat))
                 {
-                  E3 = double.Parse(s4);
+                  rabat = double.Parse(s4);
                   // Discounts below 1 are read as fractions and turned into percent, so 0.15
                   // becomes 15 and 0.5 becomes 50. A value of exactly 1 stays 1 %, and negative
                   // values are also multiplied by 100.
-                  if (E3 < 1.0)
-                    E3 *= 100.0;
+                  if (rabat < 1.0)
+                    rabat *= 100.0;
                 }
                 else
                   message.wiadomosc += "Błąd pole Rabat; ";
               }
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "JednostkaMiary"))
-                E4 = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+                jmPozycji = this.dTable.Rows[iterator].ItemArray[index2].ToString();
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Opis pozycji"))
               {
                 string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
                 string s = str.Trim();
-                E5 = s.Length > 255 ? s.Substring(0, 255) : s;
+                opis = s.Length > 255 ? s.Substring(0, 255) : s;
               }
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Kod Dostawy"))
-                E6 = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+                kodDostawy = this.dTable.Rows[iterator].ItemArray[index2].ToString();
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Termin ważności"))
-                E7 = this.dTable.Rows[iterator].ItemArray[index2].ToString();
+                terminWaznosci = this.dTable.Rows[iterator].ItemArray[index2].ToString();
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Wartość netto przed rabatem"))
               {
                 string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
@@ -716,11 +716,11 @@ namespace Subiekt_excel_import
                 string oldValue3 = s3.Replace(".", currencyDecimalSeparator);
                 string s4 = oldValue3.Replace(",", currencyDecimalSeparator);
                 string s5 = s4.Trim();
-                if (double.TryParse(s5, out E8))
-                  E8 = double.Parse(s5);
+                if (double.TryParse(s5, out wartoscNettoPrzedRabatem))
+                  wartoscNettoPrzedRabatem = double.Parse(s5);
                 else
                 {
-                  E8 = -1.0;
+                  wartoscNettoPrzedRabatem = -1.0;
                   message.wiadomosc += "Błąd pola Wartość netto przed rabatem; ";
                 }
               }
@@ -735,11 +735,11 @@ namespace Subiekt_excel_import
                 string oldValue3 = s3.Replace(".", currencyDecimalSeparator);
                 string s4 = oldValue3.Replace(",", currencyDecimalSeparator);
                 string s5 = s4.Trim();
-                if (double.TryParse(s5, out E9))
-                  E9 = double.Parse(s5);
+                if (double.TryParse(s5, out wartoscNettoPoRabacie))
+                  wartoscNettoPoRabacie = double.Parse(s5);
                 else
                 {
-                  E9 = -1.0;
+                  wartoscNettoPoRabacie = -1.0;
                   message.wiadomosc += "Błąd pola Wartość netto po rabacie; ";
                 }
               }
@@ -754,11 +754,11 @@ namespace Subiekt_excel_import
                 string oldValue3 = navn3.Replace(".", currencyDecimalSeparator);
                 string navn4 = oldValue3.Replace(",", currencyDecimalSeparator);
                 string s = navn4.Trim();
-                if (double.TryParse(s, out E10))
-                  E10 = double.Parse(s);
+                if (double.TryParse(s, out wartoscBruttoPrzedRabatem))
+                  wartoscBruttoPrzedRabatem = double.Parse(s);
                 else
                 {
-                  E10 = -1.0;
+                  wartoscBruttoPrzedRabatem = -1.0;
                   message.wiadomosc += "Błąd pola Wartość brutto przed rabatem; ";
                 }
               }
@@ -773,11 +773,11 @@ namespace Subiekt_excel_import
                 string oldValue3 = navn3.Replace(".", currencyDecimalSeparator);
                 string navn4 = oldValue3.Replace(",", currencyDecimalSeparator);
                 string s = navn4.Trim();
-                if (double.TryParse(s, out E11))
-                  E11 = double.Parse(s);
+                if (double.TryParse(s, out wartoscBruttoPoRabacie))
+                  wartoscBruttoPoRabacie = double.Parse(s);
                 else
                 {
-                  E11 = -1.0;
+                  wartoscBruttoPoRabacie = -1.0;
                   message.wiadomosc += "Błąd pola Wartość brutto po rabacie; ";
                 }
               }
@@ -791,9 +791,9 @@ namespace Subiekt_excel_import
           }
           bool uslugaJednorazowa = false;
           int index3 = 0;
-          string symbol1 = "";
+          string symbolTowaru = "";
           string symbolDostawcy = "";
-          string Navn1 = "";
+          string nazwaTowaru = "";
           string jednostkaMiary = (string) null;
           string ean = "";
           int plu = -1;
@@ -804,8 +804,8 @@ namespace Subiekt_excel_import
             {
               if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "Symbol"))
               {
-                symbol1 = this.dTable.Rows[iterator].ItemArray[index3].ToString();
-                if (symbol1 == "" && this.comboBoxGdyBrakTw.Text != "Dodaj ręcznie")
+                symbolTowaru = this.dTable.Rows[iterator].ItemArray[index3].ToString();
+                if (symbolTowaru == "" && this.comboBoxGdyBrakTw.Text != "Dodaj ręcznie")
                   throw new SystemException("Puste pole symbol; ");
               }
               else if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "Symbol Dostawcy"))
@@ -816,13 +816,13 @@ namespace Subiekt_excel_import
               else if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "Nazwa"))
               {
                 string navn1 = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
-                Navn1 = navn1;
-                if (Navn1 == "" && this.comboBoxGdyBrakTw.Text != "Dodaj ręcznie")
+                nazwaTowaru = navn1;
+                if (nazwaTowaru == "" && this.comboBoxGdyBrakTw.Text != "Dodaj ręcznie")
                   throw new SystemException("Puste pole nazwa; ");
               }
               else if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "Vat"))
               {
-                flag1 = true;
+                czyVat = true;
                 string key = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
                 if (string.IsNullOrWhiteSpace(key))
                 {
@@ -875,7 +875,7 @@ namespace Subiekt_excel_import
               {
                 try
                 {
-                  towar = this.dodajTowar(symbol1, Navn1, symbolDostawcy, stawkaVat, E1, jednostkaMiary, ean, true, plu, gtu);
+                  towar = this.dodajTowar(symbolTowaru, nazwaTowaru, symbolDostawcy, stawkaVat, cenaNetto, jednostkaMiary, ean, true, plu, gtu);
                 }
                 catch (Exception ex)
                 {
@@ -887,14 +887,14 @@ namespace Subiekt_excel_import
                 // The manual-entry window opens only if at least one identifying field has text.
                 // Each field is set in its own try block so that one rejected value does not stop
                 // the others from being prefilled.
-                if (!string.IsNullOrWhiteSpace(symbol1) || !string.IsNullOrWhiteSpace(Navn1) || !string.IsNullOrWhiteSpace(ean) || !string.IsNullOrWhiteSpace(symbolDostawcy))
+                if (!string.IsNullOrWhiteSpace(symbolTowaru) || !string.IsNullOrWhiteSpace(nazwaTowaru) || !string.IsNullOrWhiteSpace(ean) || !string.IsNullOrWhiteSpace(symbolDostawcy))
                 {
                   try
                   {
                     towar = this.towaryManager.DodajTowar();
                     try
                     {
-                      towar.Symbol = symbol1.Length <= 20 ? symbol1 : symbol1.Substring(0, 20);
+                      towar.Symbol = symbolTowaru.Length <= 20 ? symbolTowaru : symbolTowaru.Substring(0, 20);
                     }
                     catch (Exception ex)
                     {
@@ -908,7 +908,7 @@ namespace Subiekt_excel_import
                     }
                     try
                     {
-                      towar.Nazwa = Navn1.Length <= 50 ? Navn1 : Navn1.Substring(0, 50);
+                      towar.Nazwa = nazwaTowaru.Length <= 50 ? nazwaTowaru : nazwaTowaru.Substring(0, 50);
                     }
                     catch (Exception ex)
                     {
@@ -922,7 +922,7 @@ namespace Subiekt_excel_import
                     }
                     try
                     {
-                      towar.CenaKartotekowa = (object) E1;
+                      towar.CenaKartotekowa = (object) cenaNetto;
                     }
                     catch (Exception ex)
                     {
@@ -989,10 +989,10 @@ namespace Subiekt_excel_import
               {
                 // The VAT rate is passed only when a Vat column was mapped, so an unmapped column
                 // does not overwrite the card's rate with the default 23.
-                if (flag1)
-                  towar = this.aktualizujTowar(towar, symbol1, Navn1, symbolDostawcy, stawkaVat, E1, jednostkaMiary, ean, gtu, true);
+                if (czyVat)
+                  towar = this.aktualizujTowar(towar, symbolTowaru, nazwaTowaru, symbolDostawcy, stawkaVat, cenaNetto, jednostkaMiary, ean, gtu, true);
                 else
-                  towar = this.aktualizujTowar(towar, symbol1, Navn1, symbolDostawcy, (StawkaVAT) null, E1, jednostkaMiary, ean, gtu, true);
+                  towar = this.aktualizujTowar(towar, symbolTowaru, nazwaTowaru, symbolDostawcy, (StawkaVAT) null, cenaNetto, jednostkaMiary, ean, gtu, true);
               }
               catch (Exception ex)
               {
@@ -1008,10 +1008,10 @@ namespace Subiekt_excel_import
           // identifier before a position is added.
           if ((towar == null || DBNull.Value.Equals(towar.Identyfikator) || towar.Identyfikator < 1) && !uslugaJednorazowa)
             throw new Exception("Nie znaleziono lub nie dodano kartoteki");
-          message.nazwaTw = (string) (uslugaJednorazowa ? (object) (Navn1 + " (usł. jedn.)") : (object) towar.Nazwa);
+          message.nazwaTw = (string) (uslugaJednorazowa ? (object) (nazwaTowaru + " (usł. jedn.)") : (object) towar.Nazwa);
           // When zero quantities are skipped, rows with a quantity of 0 or less add no position
           // and are reported with this note, without the success flag.
-          if (this.checkBoxPomijajZeroweIlosci.Checked && val2 <= 0.0)
+          if (this.checkBoxPomijajZeroweIlosci.Checked && ilosc <= 0.0)
           {
             message.wiadomosc += "Pominięto - zerowa ilość";
           }
@@ -1020,26 +1020,26 @@ namespace Subiekt_excel_import
             if (!uslugaJednorazowa)
             {
               SuPozycja newElement = (SuPozycja) sbDoc.Pozycje.Dodaj(towar);
-              if (!string.IsNullOrWhiteSpace(E4))
-                newElement.Jm = E4;
-              newElement.IloscJm = (object) val2;
-              if (E1 > -1.0)
+              if (!string.IsNullOrWhiteSpace(jmPozycji))
+                newElement.Jm = jmPozycji;
+              newElement.IloscJm = (object) ilosc;
+              if (cenaNetto > -1.0)
               {
                 try
                 {
                   // When excise is to be added and the item is subject to it, the excise amount is
                   // added to the sheet net price. For example, net 10 with excise 1.2 gives 11.2.
                   if (this.DoliczajAkcyze && newElement.PodlegaAkcyzie)
-                    newElement.CenaNettoPrzedRabatem = (object) (E1 + (double) newElement.KwotaAkcyzy);
+                    newElement.CenaNettoPrzedRabatem = (object) (cenaNetto + (double) newElement.KwotaAkcyzy);
                   else
-                    newElement.CenaNettoPrzedRabatem = (object) E1;
+                    newElement.CenaNettoPrzedRabatem = (object) cenaNetto;
                 }
                 catch (Exception ex)
                 {
                   throw new Exception("Błąd podczas ustawiania ceny netto: " + ex.Message);
                 }
               }
-              if (E2 > -1.0)
+              if (cenaBrutto > -1.0)
               {
                 try
                 {
@@ -1047,19 +1047,19 @@ namespace Subiekt_excel_import
                   // or zero gross cell does not wipe out the net price. For example, net 10 and
                   // gross 0 keeps net 10, while net -1 (no net column) and gross 0 sets gross to
                   // 0.
-                  if (E2 != 0.0 || E1 <= 0.0)
-                    newElement.CenaBruttoPrzedRabatem = (object) E2;
+                  if (cenaBrutto != 0.0 || cenaNetto <= 0.0)
+                    newElement.CenaBruttoPrzedRabatem = (object) cenaBrutto;
                 }
                 catch (Exception ex)
                 {
                   throw new Exception("Błąd podczas ustawiania ceny brutto: " + ex.Message);
                 }
               }
-              newElement.RabatProcent = (object) E3;
-              newElement.Opis = E5;
+              newElement.RabatProcent = (object) rabat;
+              newElement.Opis = opis;
               // The VAT rate is set on the position only for a newly created document and only
               // when a Vat column was mapped. A prepared document keeps the rates it already has.
-              if (this.przygotowanyDokument == null & flag1 && stawkaVat != null && stawkaVat.ID > 0)
+              if (this.przygotowanyDokument == null & czyVat && stawkaVat != null && stawkaVat.ID > 0)
               {
                 try
                 {
@@ -1070,7 +1070,7 @@ namespace Subiekt_excel_import
                   throw new Exception("Błąd podczas ustawiania stawki VAT: " + ex.Message);
                 }
               }
-              if (!string.IsNullOrWhiteSpace(E6))
+              if (!string.IsNullOrWhiteSpace(kodDostawy))
               {
                 // On documents that take goods out of the warehouse, the delivery code picks an
                 // existing delivery to draw from. The remaining quantity must cover the row's
@@ -1081,20 +1081,20 @@ namespace Subiekt_excel_import
                   try
                   {
                     SuDostawy suDostawy = newElement.PodajDostepneDostawy();
-                    bool flag2 = false;
+                    bool znalezionoDostawe = false;
                     foreach (SuDostawa dostawa in suDostawy.Dostawy)
                     {
-                      if (dostawa.KodDostawy.ToString() == E6)
+                      if (dostawa.KodDostawy.ToString() == kodDostawy)
                       {
-                        flag2 = true;
-                        if ((Decimal) dostawa.Pozostalo < (Decimal) val2)
-                          throw new Exception("Dostawa o kodzie " + E6 + " posiada tylko " + dostawa.Pozostalo + " ilości do zadysponowania");
-                        newElement.Dysponuj(dostawa.DostawaId, val2);
+                        znalezionoDostawe = true;
+                        if ((Decimal) dostawa.Pozostalo < (Decimal) ilosc)
+                          throw new Exception("Dostawa o kodzie " + kodDostawy + " posiada tylko " + dostawa.Pozostalo + " ilości do zadysponowania");
+                        newElement.Dysponuj(dostawa.DostawaId, ilosc);
                         break;
                       }
                     }
-                    if (!flag2)
-                      throw new Exception("Nie znaleziono dostępnej dyspozycji o kodzie dostawy: " + E6);
+                    if (!znalezionoDostawe)
+                      throw new Exception("Nie znaleziono dostępnej dyspozycji o kodzie dostawy: " + kodDostawy);
                   }
                   catch (Exception ex)
                   {
@@ -1105,7 +1105,7 @@ namespace Subiekt_excel_import
                 {
                   try
                   {
-                    newElement.KodDostawy = E6;
+                    newElement.KodDostawy = kodDostawy;
                   }
                   catch (Exception ex)
                   {
@@ -1113,59 +1113,59 @@ namespace Subiekt_excel_import
                   }
                 }
               }
-              if (E7 != "")
+              if (terminWaznosci != "")
               {
                 try
                 {
                   DateTime result = new DateTime();
-                  if (DateTime.TryParse(E7, out result))
+                  if (DateTime.TryParse(terminWaznosci, out result))
                     newElement.Termin = (object) result;
                   else
-                    throw new Exception("Błąd podczas odczytu daty terminu ważności (" + E7 + ")");
+                    throw new Exception("Błąd podczas odczytu daty terminu ważności (" + terminWaznosci + ")");
                 }
                 catch (Exception ex)
                 {
                   message.wiadomosc = message.wiadomosc + "Błąd podczas przypisywania Terminu dostawy:" + ex.Message + "\nSprawdź też czy dla wybranego dokumentu można go wpisać;";
                 }
               }
-              if (E8 > -1.0)
+              if (wartoscNettoPrzedRabatem > -1.0)
               {
                 try
                 {
-                  newElement.WartoscNettoPrzedRabatem = (object) E8;
+                  newElement.WartoscNettoPrzedRabatem = (object) wartoscNettoPrzedRabatem;
                 }
                 catch (Exception ex)
                 {
                   throw new Exception("Błąd podczas ustawiania wartości netto przed rabatem: " + ex.Message);
                 }
               }
-              if (E9 > -1.0)
+              if (wartoscNettoPoRabacie > -1.0)
               {
                 try
                 {
-                  newElement.WartoscNettoPoRabacie = (object) E9;
+                  newElement.WartoscNettoPoRabacie = (object) wartoscNettoPoRabacie;
                 }
                 catch (Exception ex)
                 {
                   throw new Exception("Błąd podczas ustawiania wartości netto po rabacie: " + ex.Message);
                 }
               }
-              if (E10 > -1.0)
+              if (wartoscBruttoPrzedRabatem > -1.0)
               {
                 try
                 {
-                  newElement.WartoscBruttoPrzedRabatem = (object) E10;
+                  newElement.WartoscBruttoPrzedRabatem = (object) wartoscBruttoPrzedRabatem;
                 }
                 catch (Exception ex)
                 {
                   throw new Exception("Błąd podczas ustawiania wartości brutto przed rabatem: " + ex.Message);
                 }
               }
-              if (E11 > -1.0)
+              if (wartoscBruttoPoRabacie > -1.0)
               {
                 try
                 {
-                  newElement.WartoscBruttoPoRabacie = (object) E11;
+                  newElement.WartoscBruttoPoRabacie = (object) wartoscBruttoPoRabacie;
                 }
                 catch (Exception ex)
                 {
@@ -1179,25 +1179,25 @@ namespace Subiekt_excel_import
               try
               {
                 SuPozycja suPozycja = (SuPozycja) sbDoc.Pozycje.DodajUslugeJednorazowa();
-                suPozycja.UslJednNazwa = Navn1.Length > 50 ? Navn1.Substring(0, 50) : Navn1;
-                suPozycja.IloscJm = (object) val2;
-                if (E1 > -1.0)
-                  suPozycja.CenaNettoPrzedRabatem = (object) E1;
-                suPozycja.RabatProcent = (object) E3;
-                suPozycja.Jm = E4 != "" ? E4 : suPozycja.Jm;
+                suPozycja.UslJednNazwa = nazwaTowaru.Length > 50 ? nazwaTowaru.Substring(0, 50) : nazwaTowaru;
+                suPozycja.IloscJm = (object) ilosc;
+                if (cenaNetto > -1.0)
+                  suPozycja.CenaNettoPrzedRabatem = (object) cenaNetto;
+                suPozycja.RabatProcent = (object) rabat;
+                suPozycja.Jm = jmPozycji != "" ? jmPozycji : suPozycja.Jm;
                 // A one-off service description is cut to 183 characters, while item positions
                 // allow 255.
-                suPozycja.Opis = E5.Length > 183 ? E5.Substring(0, 183) : E5;
-                if (this.przygotowanyDokument == null & flag1 && stawkaVat != null && stawkaVat.ID > 0)
+                suPozycja.Opis = opis.Length > 183 ? opis.Substring(0, 183) : opis;
+                if (this.przygotowanyDokument == null & czyVat && stawkaVat != null && stawkaVat.ID > 0)
                   suPozycja.VatId = (object) stawkaVat.ID;
-                if (E8 > -1.0)
-                  suPozycja.WartoscNettoPrzedRabatem = (object) E8;
-                if (E9 > -1.0)
-                  suPozycja.WartoscNettoPoRabacie = (object) E9;
-                if (E10 > -1.0)
-                  suPozycja.WartoscBruttoPrzedRabatem = (object) E10;
-                if (E11 > -1.0)
-                  suPozycja.WartoscBruttoPoRabacie = (object) E11;
+                if (wartoscNettoPrzedRabatem > -1.0)
+                  suPozycja.WartoscNettoPrzedRabatem = (object) wartoscNettoPrzedRabatem;
+                if (wartoscNettoPoRabacie > -1.0)
+                  suPozycja.WartoscNettoPoRabacie = (object) wartoscNettoPoRabacie;
+                if (wartoscBruttoPrzedRabatem > -1.0)
+                  suPozycja.WartoscBruttoPrzedRabatem = (object) wartoscBruttoPrzedRabatem;
+                if (wartoscBruttoPoRabacie > -1.0)
+                  suPozycja.WartoscBruttoPoRabacie = (object) wartoscBruttoPoRabacie;
               }
               catch (Exception ex)
               {
@@ -1211,16 +1211,16 @@ namespace Subiekt_excel_import
             // Stocktaking rows record the counted stock. They use the same gross-price rule as
             // trade positions, but no discount, VAT, expiry date or values.
             IWcPozycja iwPosition = iwDoc.Pozycje.Dodaj(towar.Identyfikator);
-            iwPosition.StanFaktyczny = (object) val2;
-            if (E1 > -1.0)
-              iwPosition.CenaNetto = (object) E1;
-            if (E2 > -1.0 && (E2 != 0.0 || E1 <= 0.0))
-              iwPosition.CenaBrutto = (object) E2;
-            if (E6 != "")
+            iwPosition.StanFaktyczny = (object) ilosc;
+            if (cenaNetto > -1.0)
+              iwPosition.CenaNetto = (object) cenaNetto;
+            if (cenaBrutto > -1.0 && (cenaBrutto != 0.0 || cenaNetto <= 0.0))
+              iwPosition.CenaBrutto = (object) cenaBrutto;
+            if (kodDostawy != "")
             {
               try
               {
-                iwPosition.KodDostawy = E6;
+                iwPosition.KodDostawy = kodDostawy;
               }
               catch
               {
