@@ -610,17 +610,10 @@ namespace Subiekt_excel_import
             {
               if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Cena netto"))
               {
-                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
-                string s1 = str.Trim();
-                string oldValue1 = s1.Replace("PLN", "");
-                string s2 = oldValue1.ToLower().Replace("zl", "");
-                string oldValue2 = s2.ToLower().Replace("zł", "");
-                string s3 = oldValue2.Replace(" ", "");
-                string oldValue3 = s3.Replace(".", currencyDecimalSeparator);
-                string s4 = oldValue3.Replace(",", currencyDecimalSeparator);
-                string s5 = s4.Trim();
-                if (double.TryParse(s5, out cenaNetto))
-                  cenaNetto = double.Parse(s5);
+                string wartosc = this.dTable.Rows[iterator].ItemArray[index2].ToString().Trim().Replace("PLN", "").ToLower().Replace("zl", "").Replace("zł", "").Replace(" ", "")
+                  .Replace(".", currencyDecimalSeparator).Replace(",", currencyDecimalSeparator).Trim();
+                if (double.TryParse(wartosc, out cenaNetto))
+                  cenaNetto = double.Parse(wartosc);
                 else
                 {
                   cenaNetto = -1.0;
@@ -629,17 +622,10 @@ namespace Subiekt_excel_import
               }
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Cena brutto"))
               {
-                string str1 = this.dTable.Rows[iterator].ItemArray[index2].ToString();
-                string navn1 = str1.Trim();
-                string oldValue4 = navn1.Replace("PLN", "");
-                string navn2 = oldValue4.ToLower().Replace("zl", "");
-                string oldValue5 = navn2.ToLower().Replace("zł", "");
-                string navn3 = oldValue5.Replace(" ", "");
-                string oldValue6 = navn3.Replace(".", currencyDecimalSeparator);
-                string navn4 = oldValue6.Replace(",", currencyDecimalSeparator);
-                string str2 = navn4.Trim();
-                if (double.TryParse(str2, out cenaBrutto))
-                  cenaBrutto = double.Parse(str2);
+                string wartosc = this.dTable.Rows[iterator].ItemArray[index2].ToString().Trim().Replace("PLN", "").ToLower().Replace("zl", "").Replace("zł", "").Replace(" ", "")
+                  .Replace(".", currencyDecimalSeparator).Replace(",", currencyDecimalSeparator).Trim();
+                if (double.TryParse(wartosc, out cenaBrutto))
+                  cenaBrutto = double.Parse(wartosc);
                 else
                 {
                   cenaBrutto = -1.0;
@@ -648,12 +634,8 @@ namespace Subiekt_excel_import
               }
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Ilość"))
               {
-                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
-                string s1 = str.Trim();
-                string oldValue1 = s1.Replace(" ", "");
-                string s2 = oldValue1.Replace(".", currencyDecimalSeparator);
-                string s3 = s2.Replace(",", currencyDecimalSeparator);
-                string s4 = s3.Trim();
+                string wartosc = this.dTable.Rows[iterator].ItemArray[index2].ToString().Trim().Replace(" ", "")
+                  .Replace(".", currencyDecimalSeparator).Replace(",", currencyDecimalSeparator).Trim();
                 // An empty quantity cell falls back to the numeric field, truncated to a whole
                 // number. For example, 2.5 in the field gives 2 here, while rows without a
                 // quantity column, or whose cell holds no number, use the untruncated value.
@@ -663,8 +645,8 @@ namespace Subiekt_excel_import
                 }
                 else
                 {
-                  if (double.TryParse(s4, out ilosc))
-                    ilosc = double.Parse(s4);
+                  if (double.TryParse(wartosc, out ilosc))
+                    ilosc = double.Parse(wartosc);
                   else
                   {
                     ilosc = double.Parse(this.numericUpDownIlosc.Value.ToString());
@@ -674,16 +656,11 @@ namespace Subiekt_excel_import
               }
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Rabat"))
               {
-                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
-                string s1 = str.Trim();
-                string oldValue1 = s1.Replace(" ", "");
-                string s2 = oldValue1.Replace(".", currencyDecimalSeparator);
-                string s3 = s2.Replace(",", currencyDecimalSeparator);
-                string oldValue2 = s3.Replace("%", "");
-                string s4 = oldValue2.Trim();
-                if (double.TryParse(s4, out rabat))
+                string wartosc = this.dTable.Rows[iterator].ItemArray[index2].ToString().Trim().Replace(" ", "")
+                  .Replace(".", currencyDecimalSeparator).Replace(",", currencyDecimalSeparator).Replace("%", "").Trim();
+                if (double.TryParse(wartosc, out rabat))
                 {
-                  rabat = double.Parse(s4);
+                  rabat = double.Parse(wartosc);
                   // Discounts below 1 are read as fractions and turned into percent, so 0.15
                   // becomes 15 and 0.5 becomes 50. A value of exactly 1 stays 1 %, and negative
                   // values are also multiplied by 100.
@@ -707,17 +684,10 @@ namespace Subiekt_excel_import
                 terminWaznosci = this.dTable.Rows[iterator].ItemArray[index2].ToString();
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Wartość netto przed rabatem"))
               {
-                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
-                string s1 = str.Trim();
-                string oldValue1 = s1.Replace("PLN", "");
-                string s2 = oldValue1.ToLower().Replace("zl", "");
-                string oldValue2 = s2.ToLower().Replace("zł", "");
-                string s3 = oldValue2.Replace(" ", "");
-                string oldValue3 = s3.Replace(".", currencyDecimalSeparator);
-                string s4 = oldValue3.Replace(",", currencyDecimalSeparator);
-                string s5 = s4.Trim();
-                if (double.TryParse(s5, out wartoscNettoPrzedRabatem))
-                  wartoscNettoPrzedRabatem = double.Parse(s5);
+                string wartosc = this.dTable.Rows[iterator].ItemArray[index2].ToString().Trim().Replace("PLN", "").ToLower().Replace("zl", "").Replace("zł", "").Replace(" ", "")
+                  .Replace(".", currencyDecimalSeparator).Replace(",", currencyDecimalSeparator).Trim();
+                if (double.TryParse(wartosc, out wartoscNettoPrzedRabatem))
+                  wartoscNettoPrzedRabatem = double.Parse(wartosc);
                 else
                 {
                   wartoscNettoPrzedRabatem = -1.0;
@@ -726,17 +696,10 @@ namespace Subiekt_excel_import
               }
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Wartość netto po rabacie"))
               {
-                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
-                string s1 = str.Trim();
-                string oldValue1 = s1.Replace("PLN", "");
-                string s2 = oldValue1.ToLower().Replace("zl", "");
-                string oldValue2 = s2.ToLower().Replace("zł", "");
-                string s3 = oldValue2.Replace(" ", "");
-                string oldValue3 = s3.Replace(".", currencyDecimalSeparator);
-                string s4 = oldValue3.Replace(",", currencyDecimalSeparator);
-                string s5 = s4.Trim();
-                if (double.TryParse(s5, out wartoscNettoPoRabacie))
-                  wartoscNettoPoRabacie = double.Parse(s5);
+                string wartosc = this.dTable.Rows[iterator].ItemArray[index2].ToString().Trim().Replace("PLN", "").ToLower().Replace("zl", "").Replace("zł", "").Replace(" ", "")
+                  .Replace(".", currencyDecimalSeparator).Replace(",", currencyDecimalSeparator).Trim();
+                if (double.TryParse(wartosc, out wartoscNettoPoRabacie))
+                  wartoscNettoPoRabacie = double.Parse(wartosc);
                 else
                 {
                   wartoscNettoPoRabacie = -1.0;
@@ -745,17 +708,10 @@ namespace Subiekt_excel_import
               }
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Wartość brutto przed rabatem"))
               {
-                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
-                string navn1 = str.Trim();
-                string oldValue1 = navn1.Replace("PLN", "");
-                string navn2 = oldValue1.ToLower().Replace("zl", "");
-                string oldValue2 = navn2.ToLower().Replace("zł", "");
-                string navn3 = oldValue2.Replace(" ", "");
-                string oldValue3 = navn3.Replace(".", currencyDecimalSeparator);
-                string navn4 = oldValue3.Replace(",", currencyDecimalSeparator);
-                string s = navn4.Trim();
-                if (double.TryParse(s, out wartoscBruttoPrzedRabatem))
-                  wartoscBruttoPrzedRabatem = double.Parse(s);
+                string wartosc = this.dTable.Rows[iterator].ItemArray[index2].ToString().Trim().Replace("PLN", "").ToLower().Replace("zl", "").Replace("zł", "").Replace(" ", "")
+                  .Replace(".", currencyDecimalSeparator).Replace(",", currencyDecimalSeparator).Trim();
+                if (double.TryParse(wartosc, out wartoscBruttoPrzedRabatem))
+                  wartoscBruttoPrzedRabatem = double.Parse(wartosc);
                 else
                 {
                   wartoscBruttoPrzedRabatem = -1.0;
@@ -764,17 +720,10 @@ namespace Subiekt_excel_import
               }
               else if (this.dataGridView1.Rows[index2].Cells[1].Value.ToString().Equals((object) "Wartość brutto po rabacie"))
               {
-                string str = this.dTable.Rows[iterator].ItemArray[index2].ToString();
-                string navn1 = str.Trim();
-                string oldValue1 = navn1.Replace("PLN", "");
-                string navn2 = oldValue1.ToLower().Replace("zl", "");
-                string oldValue2 = navn2.ToLower().Replace("zł", "");
-                string navn3 = oldValue2.Replace(" ", "");
-                string oldValue3 = navn3.Replace(".", currencyDecimalSeparator);
-                string navn4 = oldValue3.Replace(",", currencyDecimalSeparator);
-                string s = navn4.Trim();
-                if (double.TryParse(s, out wartoscBruttoPoRabacie))
-                  wartoscBruttoPoRabacie = double.Parse(s);
+                string wartosc = this.dTable.Rows[iterator].ItemArray[index2].ToString().Trim().Replace("PLN", "").ToLower().Replace("zl", "").Replace("zł", "").Replace(" ", "")
+                  .Replace(".", currencyDecimalSeparator).Replace(",", currencyDecimalSeparator).Trim();
+                if (double.TryParse(wartosc, out wartoscBruttoPoRabacie))
+                  wartoscBruttoPoRabacie = double.Parse(wartosc);
                 else
                 {
                   wartoscBruttoPoRabacie = -1.0;
