@@ -759,13 +759,11 @@ namespace Subiekt_excel_import
               }
               else if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "Symbol Dostawcy"))
               {
-                string navn1 = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
-                symbolDostawcy = navn1;
+                symbolDostawcy = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
               }
               else if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "Nazwa"))
               {
-                string navn1 = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
-                nazwaTowaru = navn1;
+                nazwaTowaru = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
                 if (nazwaTowaru == "" && this.comboBoxGdyBrakTw.Text != "Dodaj ręcznie")
                   throw new SystemException("Puste pole nazwa; ");
               }
@@ -789,8 +787,7 @@ namespace Subiekt_excel_import
               }
               else if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "JednostkaMiary"))
               {
-                string navn1 = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
-                jednostkaMiary = navn1;
+                jednostkaMiary = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
                 if (string.IsNullOrWhiteSpace(jednostkaMiary))
                 {
                   message.wiadomosc += "Puste pole JednostkaMiary - przypisana zostanie domyślna; ";
@@ -799,8 +796,7 @@ namespace Subiekt_excel_import
               }
               else if (this.dataGridView1.Rows[index3].Cells[1].Value.ToString().Equals((object) "Kod Kreskowy"))
               {
-                string navn1 = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
-                ean = navn1;
+                ean = this.dTable.Rows[iterator].ItemArray[index3]?.ToString()?.Trim();
                 if (string.IsNullOrWhiteSpace(ean))
                   message.wiadomosc += "Puste pole Kod Kreskowy; ";
               }
@@ -1262,11 +1258,11 @@ namespace Subiekt_excel_import
       {
         try
         {
-          string navn1 = "";
+          string numer = "";
           if (sbDoc != null)
           {
             sbDoc.Zapisz();
-            navn1 = sbDoc.NumerPelny;
+            numer = sbDoc.NumerPelny;
             sbDoc.Zamknij();
             // After a successful save the full number is read before closing the document, because
             // it is shown to the user.
@@ -1275,10 +1271,10 @@ namespace Subiekt_excel_import
           else
           {
             iwDoc.Zapisz();
-            navn1 = iwDoc.NumerPelny;
+            numer = iwDoc.NumerPelny;
             iwDoc.Zamknij();
           }
-          int num = (int) MessageBox.Show("Dokument został zapisany.\nJego numer, to: " + navn1, "Zapisano pomyślnie", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+          int num = (int) MessageBox.Show("Dokument został zapisany.\nJego numer, to: " + numer, "Zapisano pomyślnie", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
         catch
         {
