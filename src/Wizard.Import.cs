@@ -150,7 +150,7 @@ namespace Subiekt_excel_import
           }
           catch (Exception ex)
           {
-            int num = (int) MessageBox.Show("Błąd podczas pobierania kursu waluty:\n\n" + ex.Message, "Błąd ustawiania kursu", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show("Błąd podczas pobierania kursu waluty:\n\n" + ex.Message, "Błąd ustawiania kursu", MessageBoxButtons.OK, MessageBoxIcon.Error);
           }
         }
       }
@@ -914,7 +914,7 @@ namespace Subiekt_excel_import
                   }
                   catch (Exception ex)
                   {
-                    int num = (int) MessageBox.Show("Błąd podczas przygotowywania okna Subiekta:\n" + ex.Message, "Błąd okna Subiekt", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("Błąd podczas przygotowywania okna Subiekta:\n" + ex.Message, "Błąd okna Subiekt", MessageBoxButtons.OK, MessageBoxIcon.Error);
                   }
                 }
                 else
@@ -1274,13 +1274,13 @@ namespace Subiekt_excel_import
             numer = iwDoc.NumerPelny;
             iwDoc.Zamknij();
           }
-          int num = (int) MessageBox.Show("Dokument został zapisany.\nJego numer, to: " + numer, "Zapisano pomyślnie", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+          MessageBox.Show("Dokument został zapisany.\nJego numer, to: " + numer, "Zapisano pomyślnie", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
         catch
         {
           // If saving fails, the document is shown instead so the user can check and save it by
           // hand.
-          int num = (int) MessageBox.Show("Wysątpił błąd podczas zapisywania dokumentu. Zostanie on wyświetlony w celu weryfikacji.", "Błąd zapisu", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+          MessageBox.Show("Wysątpił błąd podczas zapisywania dokumentu. Zostanie on wyświetlony w celu weryfikacji.", "Błąd zapisu", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
           if (sbDoc != null)
           {
             FormWindowState windowState = this.WindowState;
