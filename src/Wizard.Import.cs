@@ -641,7 +641,7 @@ namespace Subiekt_excel_import
                 // quantity column, or whose cell holds no number, use the untruncated value.
                 if (this.dTable.Rows[iterator].ItemArray[index2].ToString() == "")
                 {
-                  ilosc = (double) (int) this.numericUpDownIlosc.Value;
+                  ilosc = (int) this.numericUpDownIlosc.Value;
                 }
                 else
                 {
@@ -867,7 +867,7 @@ namespace Subiekt_excel_import
                     }
                     try
                     {
-                      towar.CenaKartotekowa = (object) cenaNetto;
+                      towar.CenaKartotekowa = cenaNetto;
                     }
                     catch (Exception ex)
                     {
@@ -937,7 +937,7 @@ namespace Subiekt_excel_import
                 if (czyVat)
                   towar = this.aktualizujTowar(towar, symbolTowaru, nazwaTowaru, symbolDostawcy, stawkaVat, cenaNetto, jednostkaMiary, ean, gtu, true);
                 else
-                  towar = this.aktualizujTowar(towar, symbolTowaru, nazwaTowaru, symbolDostawcy, (StawkaVAT) null, cenaNetto, jednostkaMiary, ean, gtu, true);
+                  towar = this.aktualizujTowar(towar, symbolTowaru, nazwaTowaru, symbolDostawcy, null, cenaNetto, jednostkaMiary, ean, gtu, true);
               }
               catch (Exception ex)
               {
@@ -953,7 +953,7 @@ namespace Subiekt_excel_import
           // identifier before a position is added.
           if ((towar == null || DBNull.Value.Equals(towar.Identyfikator) || towar.Identyfikator < 1) && !uslugaJednorazowa)
             throw new Exception("Nie znaleziono lub nie dodano kartoteki");
-          message.nazwaTw = (string) (uslugaJednorazowa ? (object) (nazwaTowaru + " (usł. jedn.)") : (object) towar.Nazwa);
+          message.nazwaTw = uslugaJednorazowa ? nazwaTowaru + " (usł. jedn.)" : towar.Nazwa;
           // When zero quantities are skipped, rows with a quantity of 0 or less add no position
           // and are reported with this note, without the success flag.
           if (this.checkBoxPomijajZeroweIlosci.Checked && ilosc <= 0.0)
@@ -967,7 +967,7 @@ namespace Subiekt_excel_import
               SuPozycja newElement = (SuPozycja) sbDoc.Pozycje.Dodaj(towar);
               if (!string.IsNullOrWhiteSpace(jmPozycji))
                 newElement.Jm = jmPozycji;
-              newElement.IloscJm = (object) ilosc;
+              newElement.IloscJm = ilosc;
               if (cenaNetto > -1.0)
               {
                 try
@@ -975,9 +975,9 @@ namespace Subiekt_excel_import
                   // When excise is to be added and the item is subject to it, the excise amount is
                   // added to the sheet net price. For example, net 10 with excise 1.2 gives 11.2.
                   if (this.DoliczajAkcyze && newElement.PodlegaAkcyzie)
-                    newElement.CenaNettoPrzedRabatem = (object) (cenaNetto + (double) newElement.KwotaAkcyzy);
+                    newElement.CenaNettoPrzedRabatem = cenaNetto + (double) newElement.KwotaAkcyzy;
                   else
-                    newElement.CenaNettoPrzedRabatem = (object) cenaNetto;
+                    newElement.CenaNettoPrzedRabatem = cenaNetto;
                 }
                 catch (Exception ex)
                 {
@@ -993,14 +993,14 @@ namespace Subiekt_excel_import
                   // gross 0 keeps net 10, while net -1 (no net column) and gross 0 sets gross to
                   // 0.
                   if (cenaBrutto != 0.0 || cenaNetto <= 0.0)
-                    newElement.CenaBruttoPrzedRabatem = (object) cenaBrutto;
+                    newElement.CenaBruttoPrzedRabatem = cenaBrutto;
                 }
                 catch (Exception ex)
                 {
                   throw new Exception("Błąd podczas ustawiania ceny brutto: " + ex.Message);
                 }
               }
-              newElement.RabatProcent = (object) rabat;
+              newElement.RabatProcent = rabat;
               newElement.Opis = opis;
               // The VAT rate is set on the position only for a newly created document and only
               // when a Vat column was mapped. A prepared document keeps the rates it already has.
@@ -1077,7 +1077,7 @@ namespace Subiekt_excel_import
               {
                 try
                 {
-                  newElement.WartoscNettoPrzedRabatem = (object) wartoscNettoPrzedRabatem;
+                  newElement.WartoscNettoPrzedRabatem = wartoscNettoPrzedRabatem;
                 }
                 catch (Exception ex)
                 {
@@ -1088,7 +1088,7 @@ namespace Subiekt_excel_import
               {
                 try
                 {
-                  newElement.WartoscNettoPoRabacie = (object) wartoscNettoPoRabacie;
+                  newElement.WartoscNettoPoRabacie = wartoscNettoPoRabacie;
                 }
                 catch (Exception ex)
                 {
@@ -1099,7 +1099,7 @@ namespace Subiekt_excel_import
               {
                 try
                 {
-                  newElement.WartoscBruttoPrzedRabatem = (object) wartoscBruttoPrzedRabatem;
+                  newElement.WartoscBruttoPrzedRabatem = wartoscBruttoPrzedRabatem;
                 }
                 catch (Exception ex)
                 {
@@ -1110,7 +1110,7 @@ namespace Subiekt_excel_import
               {
                 try
                 {
-                  newElement.WartoscBruttoPoRabacie = (object) wartoscBruttoPoRabacie;
+                  newElement.WartoscBruttoPoRabacie = wartoscBruttoPoRabacie;
                 }
                 catch (Exception ex)
                 {
@@ -1125,10 +1125,10 @@ namespace Subiekt_excel_import
               {
                 SuPozycja suPozycja = (SuPozycja) sbDoc.Pozycje.DodajUslugeJednorazowa();
                 suPozycja.UslJednNazwa = nazwaTowaru.Length > 50 ? nazwaTowaru.Substring(0, 50) : nazwaTowaru;
-                suPozycja.IloscJm = (object) ilosc;
+                suPozycja.IloscJm = ilosc;
                 if (cenaNetto > -1.0)
-                  suPozycja.CenaNettoPrzedRabatem = (object) cenaNetto;
-                suPozycja.RabatProcent = (object) rabat;
+                  suPozycja.CenaNettoPrzedRabatem = cenaNetto;
+                suPozycja.RabatProcent = rabat;
                 suPozycja.Jm = jmPozycji != "" ? jmPozycji : suPozycja.Jm;
                 // A one-off service description is cut to 183 characters, while item positions
                 // allow 255.
@@ -1136,13 +1136,13 @@ namespace Subiekt_excel_import
                 if (this.przygotowanyDokument == null & czyVat && stawkaVat != null && stawkaVat.ID > 0)
                   suPozycja.VatId = (object) stawkaVat.ID;
                 if (wartoscNettoPrzedRabatem > -1.0)
-                  suPozycja.WartoscNettoPrzedRabatem = (object) wartoscNettoPrzedRabatem;
+                  suPozycja.WartoscNettoPrzedRabatem = wartoscNettoPrzedRabatem;
                 if (wartoscNettoPoRabacie > -1.0)
-                  suPozycja.WartoscNettoPoRabacie = (object) wartoscNettoPoRabacie;
+                  suPozycja.WartoscNettoPoRabacie = wartoscNettoPoRabacie;
                 if (wartoscBruttoPrzedRabatem > -1.0)
-                  suPozycja.WartoscBruttoPrzedRabatem = (object) wartoscBruttoPrzedRabatem;
+                  suPozycja.WartoscBruttoPrzedRabatem = wartoscBruttoPrzedRabatem;
                 if (wartoscBruttoPoRabacie > -1.0)
-                  suPozycja.WartoscBruttoPoRabacie = (object) wartoscBruttoPoRabacie;
+                  suPozycja.WartoscBruttoPoRabacie = wartoscBruttoPoRabacie;
               }
               catch (Exception ex)
               {
@@ -1156,11 +1156,11 @@ namespace Subiekt_excel_import
             // Stocktaking rows record the counted stock. They use the same gross-price rule as
             // trade positions, but no discount, VAT, expiry date or values.
             IWcPozycja iwPosition = iwDoc.Pozycje.Dodaj(towar.Identyfikator);
-            iwPosition.StanFaktyczny = (object) ilosc;
+            iwPosition.StanFaktyczny = ilosc;
             if (cenaNetto > -1.0)
-              iwPosition.CenaNetto = (object) cenaNetto;
+              iwPosition.CenaNetto = cenaNetto;
             if (cenaBrutto > -1.0 && (cenaBrutto != 0.0 || cenaNetto <= 0.0))
-              iwPosition.CenaBrutto = (object) cenaBrutto;
+              iwPosition.CenaBrutto = cenaBrutto;
             if (kodDostawy != "")
             {
               try
